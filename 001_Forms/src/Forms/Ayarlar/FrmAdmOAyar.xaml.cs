@@ -1,0 +1,39 @@
+using MaasHesaplama.Models;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace MaasHesaplama.Forms.Ayarlar
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class FrmAdmOAyar : ContentPage
+    {
+        public FrmAdmOAyar()
+        {
+            InitializeComponent();
+        }
+
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            AyarTbl method = await Methods.Ayar();
+            this.BindingContext = method;
+        }
+
+        private async void Kaydet_Click(object sender, EventArgs e)
+        {
+            if((await Methods.AyarGuncelle((AyarTbl)this.BindingContext)))
+            {
+                Methods.BasariliMesaji("Ayarlar güncellendi");
+            }
+            else
+            {
+                Methods.UyariMesaji("Hata oluştu tekrar deneyiniz.");
+            }
+        }
+        private async void Geri(object sender, EventArgs e)
+        {
+            await Navigation.PopAsync();
+        }
+    }
+}
