@@ -2,7 +2,6 @@ using MaasHesaplama.Forms.Menu;
 using MaasHesaplama.Models;
 using Syncfusion.XForms.TextInputLayout;
 using System;
-using Toasts.Forms.Plugin.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,4 @@
 using System;
-using Xamarin.CommunityToolkit.Effects;
-using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,7 +3,7 @@ using MaasHesaplama.Forms.AnlasmaliYer;
 using MaasHesaplama.Forms.Ayarlar;
 using MaasHesaplama.Forms.Hesaplamalar;
 using MaasHesaplama.Forms.Puantaj;
-using MaasHesaplama.Models.Methods;
+using static MaasHesaplama.Models.Methods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using Syncfusion.ListView.XForms.Control;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
