@@ -208,7 +208,7 @@ namespace Android.Cihaz
                 case "quit": return false;
                 case "tap" when hedef != null: ana.Calistir(() => Dokun(hedef)); break;
                 case "type" when hedef != null: ana.Calistir(() => Yaz(hedef, p.Length > 2 ? p[2] : "")); break;
-                case "pick" when hedef is SfComboBox combo && p.Length > 2: ana.Calistir(() => combo.SelectedIndex = int.Parse(p[2])); break;
+                case "pick" when hedef is SfComboBox combo && p.Length > 2 && int.TryParse(p[2], out int sira): ana.Calistir(() => combo.SelectedIndex = sira); break;
                 case "back": ana.Calistir(Geri); break;
                 case "answer" when ana.AcikUyari != null && p.Length > 1:
                     var uyari = ana.AcikUyari;
@@ -260,13 +260,14 @@ namespace Android.Cihaz
 
         static void Yaz(object hedef, string metin)
         {
+            var k = CultureInfo.CurrentCulture;
             switch (hedef)
             {
                 case InputView g when !g.IsReadOnly: g.Text = metin; break;
-                case SfNumericTextBox s when !s.IsReadOnly: s.Value = decimal.Parse(metin, NumberStyles.Any, CultureInfo.CurrentCulture); break;
-                case DatePicker d: d.Date = DateTime.Parse(metin, CultureInfo.CurrentCulture); break;
-                case TimePicker t: t.Time = TimeSpan.Parse(metin, CultureInfo.CurrentCulture); break;
-                default: Olay("YAZILAMAZ"); break;
+                case SfNumericTextBox s when !s.IsReadOnly && decimal.TryParse(metin, NumberStyles.Any, k, out var d): s.Value = d; break;
+                case DatePicker t when DateTime.TryParse(metin, k, DateTimeStyles.None, out var tarih): t.Date = tarih; break;
+                case TimePicker t when TimeSpan.TryParse(metin, k, out var saat): t.Time = saat; break;
+                default: Olay("YAZILAMAZ: " + metin); break;
             }
         }
 
@@ -317,7 +318,7 @@ namespace Android.Cihaz
                 InputView g => (g is Editor ? "Editor" : "Entry") + " \"" + (Ipucu(g) ?? g.Placeholder) + "\" = " + g.Text,
                 SfNumericTextBox s => "Sayı \"" + Ipucu(s) + "\" = " + Metin(s.Value),
                 DatePicker d => "Tarih \"" + Ipucu(d) + "\" = " + d.Date.ToString("yyyy-MM-dd"),
-                TimePicker t => "Saat \"" + Ipucu(t) + "\" = " + t.Time.ToString(@"hh\:mm"),
+                TimePicker t => "Saat = " + t.Time.ToString(@"hh\:mm"),
                 CheckBox c => "CheckBox \"" + Ipucu(c) + "\" [" + (c.IsChecked ? "x" : " ") + "]",
                 SfRadioButton r => "Radyo \"" + r.Text + "\" (" + (r.IsChecked == true ? "•" : " ") + ")",
                 SfCheckBox c => "CheckBox \"" + c.Text + "\" [" + (c.IsChecked == true ? "x" : " ") + "]",

@@ -52,7 +52,7 @@ namespace MaasHesaplama.Forms.Puantaj
             PuantajTbl kayit = (PuantajTbl)BindingContext;
             kayit.KullaniciID = Methods.girisYapanKisi.ID;
             bool dataVarmi = await Methods.PuantajVarmi(kayit);
-            if (dataVarmi == false)
+            if (dataVarmi == true)
             {
                 bool confirm = await DisplayAlert("Uyarı", "Bu puantaja ait kayıt vardır. Güncellemek istiyor musunuz ?",
                     "Evet", "Hayır");

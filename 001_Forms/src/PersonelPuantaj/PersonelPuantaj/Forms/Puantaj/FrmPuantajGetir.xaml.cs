@@ -16,6 +16,7 @@ namespace MaasHesaplama.Forms.Puantaj
             InitializeComponent();
             cmbAy.SelectedIndex = DateTime.Now.Month - 1;
             TxtYil.Text = DateTime.Now.Year.ToString();
+            listView.GridTapped += (s, e) => PuantajGoster(new Grid { ClassId = ((PuantajTbl)e.RowData).ID.ToString() }, e);
             
         }
 
