@@ -168,6 +168,7 @@ namespace Android.Cihaz
         public static int Calistir(FormsAppCompatActivity activity)
         {
             Console.OutputEncoding = Encoding.UTF8;
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             var telefon = new Telefon(Console.Out);
             try
             {

@@ -54,10 +54,16 @@ namespace MaasHesaplama.Tests
                 return Regex.Matches(sunucuCiktisi.ToString(), "SMS " + telefon + ": (\\d+)").Select(m => m.Groups[1].Value).LastOrDefault();
         }
 
+        static int sayac;
+
+        /// <summary>A phone number that no other test uses.</summary>
+        public static string YeniTelefon() => "5559" + System.Threading.Interlocked.Increment(ref sayac).ToString("D6");
+
         /// <summary>A user registered through Methods, with a code from the SMS stand-in.</summary>
-        public static KisiTbl Kullanici(string telefon, int kurumNo, bool yetkili = false, string adSoyad = "Test Kullanıcı")
+        public static KisiTbl Kullanici(int kurumNo, bool yetkili = false, string adSoyad = "Test Kullanıcı")
         {
             Hazirla();
+            var telefon = YeniTelefon();
             var kisi = new KisiTbl { AdSoyad = adSoyad, Telefon = telefon, KurumNo = kurumNo, Yetkili = yetkili, DogumTarihi = new DateTime(1990, 1, 1) };
             Assert.True(Methods.KullaniciKayit(kisi).Result);
             Assert.True(Methods.CebeKodGonder(new KisiTbl { Telefon = telefon }).Result);
@@ -91,10 +97,21 @@ namespace MaasHesaplama.Tests
 
         public int No(string etiket, int kacinci = 0)
         {
-            var bulunan = Regex.Matches(Ekran, @"\[(\d+)\] [^\n]*?" + Regex.Escape(etiket)).Select(m => int.Parse(m.Groups[1].Value)).ToList();
+            var tam = Regex.Matches(Ekran, @"\[(\d+)\] \S+ (""" + Regex.Escape(etiket) + @"""|" + Regex.Escape(etiket) + @"\r?$)", RegexOptions.Multiline);
+            var bulunan = (tam.Count > 0 ? tam : Regex.Matches(Ekran, @"\[(\d+)\] [^\n]*" + Regex.Escape(etiket)))
+                .Select(m => int.Parse(m.Groups[1].Value)).ToList();
             Assert.True(bulunan.Count > kacinci, "Ekranda yok: " + etiket + "\n" + Ekran);
             return bulunan[kacinci];
         }
+
+        /// <summary>The value shown beside the element with this label.</summary>
+        public string Deger(string etiket)
+        {
+            var satir = Ekran.Split('\n').First(l => l.Contains("[" + No(etiket) + "] "));
+            return satir.Substring(satir.IndexOf(" = ") + 3).TrimEnd();
+        }
+
+        public decimal Sayi(string etiket) => decimal.Parse(Deger(etiket), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture);
 
         public Cihaz Komut(string komut) { Telefon.Komut(komut); return this; }
         public Cihaz Dokun(string etiket, int kacinci = 0) => Komut("tap " + No(etiket, kacinci));

@@ -26,10 +26,10 @@ namespace MaasHesaplama.Forms.Puantaj
             switch ((sender as Frame).ClassId)
             {
                 case "1":
-                   await Navigation.PushAsync(new FrmPuantajGetir());
+                   await Navigation.PushAsync(new FrmPuantaj());
                     break;
                 case "2":
-                   await Navigation.PushAsync(new FrmPuantaj());
+                   await Navigation.PushAsync(new FrmPuantajGetir());
                     break;
             }
             ActivityYukleniyor(false);

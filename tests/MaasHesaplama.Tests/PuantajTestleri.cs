@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using MaasHesaplama.Models;
+using Xunit;
+
+namespace MaasHesaplama.Tests
+{
+    /// <summary>Jobs 13 and 14: the timesheet.</summary>
+    public class PuantajTestleri
+    {
+        [Fact]
+        public void Is13_PuantajKaydi_KayitliGunSorulurHayirKaydiDegistirmez()
+        {
+            var kisi = Ortam.Kullanici(1);
+            var cihaz = Ortam.Baslat(kisi).Dokun("Puantaj").Dokun("Puantaj", 1);
+            Assert.Equal("FrmPuantaj", cihaz.Sayfa);
+            cihaz.Yaz("Mesai Süresi", "8").Yaz("Çalıştığı Yer", "Merkez").Dokun("KAYDET");
+            Assert.Contains("Kayıt başarılı", cihaz.Cikti);
+            Assert.DoesNotContain("UYARI", cihaz.Cikti);
+
+            cihaz.Yaz("Mesai Süresi", "10").Yaz("Çalıştığı Yer", "Şube").Dokun("KAYDET");
+            Assert.Contains("Bu puantaja ait kayıt vardır. Güncellemek istiyor musunuz ?", cihaz.Cikti);
+            cihaz.Cevapla(false);
+            var kayit = Methods.PuantajGetir(new PuantajTbl { KullaniciID = kisi.ID }).Result.Single();
+            Assert.Equal((8m, "Merkez"), (kayit.Mesai, kayit.CalistigiYer));
+        }
+
+        [Fact]
+        public void Is14_PuantajListesi_AyinToplamlariListedenAcilanGunGuncellenirVeSilinir()
+        {
+            var kisi = Ortam.Kullanici(1);
+            Assert.True(Methods.PuantajKayit(new PuantajTbl { KullaniciID = kisi.ID, Tarih = DateTime.Now, Mesai = 8, CalistigiYer = "Merkez", HaftaSonu = true }).Result);
+            Assert.True(Methods.PuantajKayit(new PuantajTbl { KullaniciID = kisi.ID, Tarih = DateTime.Now.AddYears(-1), Mesai = 5, CalistigiYer = "Eski" }).Result);
+
+            var cihaz = Ortam.Baslat(kisi).Dokun("Puantaj").Dokun("Puantaj Listesi");
+            Assert.Equal("1", cihaz.Deger("Toplam Çalıştığı Yer"));
+            Assert.Equal("8 saat 1 haftasonu", cihaz.Deger("Mesai").Replace(".0", ""));
+
+            cihaz.Dokun("Merkez");
+            Assert.Equal("FrmPuantaj", cihaz.Sayfa);
+            cihaz.Yaz("Mesai Süresi", "9").Dokun("KAYDET").Cevapla(true);
+            Assert.Contains("Güncelleme başarılı", cihaz.Cikti);
+            Assert.Equal(9m, Methods.PuantajGetir(new PuantajTbl { KullaniciID = kisi.ID }).Result.Single(p => p.CalistigiYer == "Merkez").Mesai);
+
+            cihaz.Komut("back").Dokun("Merkez").Dokun("SİL").Cevapla(true);
+            Assert.Contains("Silme işlemi yapıldı", cihaz.Cikti);
+            Assert.Equal("Eski", Methods.PuantajGetir(new PuantajTbl { KullaniciID = kisi.ID }).Result.Single().CalistigiYer);
+        }
+    }
+}
