@@ -145,6 +145,7 @@ namespace Android.Cihaz
         {
             this.cikti = cikti;
             gecerli = this;
+            OneSignalSDK.Xamarin.OneSignal.Default = new OneSignalSDK.Xamarin.OneSignal();
         }
 
         /// <summary>The last screen that was printed.</summary>

@@ -89,7 +89,7 @@ namespace OneSignalSDK.Xamarin
 
     public class OneSignal
     {
-        public static OneSignal Default { get; } = new OneSignal();
+        public static OneSignal Default { get; internal set; } = new OneSignal();
 
         public string AppId { get; private set; }
         public DeviceState DeviceState { get; } = new DeviceState { userId = Guid.NewGuid().ToString() };

@@ -104,6 +104,15 @@ namespace MaasHesaplama.Tests
             return bulunan[kacinci];
         }
 
+        /// <summary>Taps the element labelled hedef in the list item that shows etiket.</summary>
+        public Cihaz DokunOgede(string etiket, string hedef)
+        {
+            var oge = Regex.Split(Ekran, @"\n\s*- öğe").First(b => b.Contains("\"" + etiket + "\""));
+            var m = Regex.Match(oge, @"\[(\d+)\] \S+ (""" + Regex.Escape(hedef) + @"""|" + Regex.Escape(hedef) + @"\r?$)", RegexOptions.Multiline);
+            Assert.True(m.Success, "Öğede yok: " + hedef + "\n" + oge);
+            return Komut("tap " + m.Groups[1].Value);
+        }
+
         /// <summary>The value shown beside the element with this label.</summary>
         public string Deger(string etiket)
         {
