@@ -113,8 +113,6 @@ namespace Xamarin.Forms
     {
         public Element Parent { get; internal set; }
         public string ClassId { get; set; }
-        public string StyleId { get; set; }
-        public string AutomationId { get; set; }
         internal Dictionary<string, object> AdAlani;
 
         internal void Bagla(Element cocuk)
@@ -179,15 +177,12 @@ namespace Xamarin.Forms
         public bool IsVisible { get => gorunur; set => gorunur = value; }
         public bool IsEnabled { get; set; } = true;
         public ResourceDictionary Resources { get; set; } = new ResourceDictionary();
-        public Style Style { get; set; }
-        public double HeightRequest { get; set; }
     }
 
     public interface IGestureRecognizer { }
 
     public class TapGestureRecognizer : Element, IGestureRecognizer
     {
-        public int NumberOfTapsRequired { get; set; } = 1;
         public event EventHandler Tapped;
         internal void Dokun(View kimden) => Tapped?.Invoke(kimden, EventArgs.Empty);
     }
@@ -261,12 +256,7 @@ namespace Xamarin.Forms
         internal void Tikla() => Clicked?.Invoke(this, EventArgs.Empty);
     }
 
-    public class TextChangedEventArgs : EventArgs
-    {
-        public TextChangedEventArgs(string oldTextValue, string newTextValue) { OldTextValue = oldTextValue; NewTextValue = newTextValue; }
-        public string OldTextValue { get; }
-        public string NewTextValue { get; }
-    }
+    public class TextChangedEventArgs : EventArgs { }
 
     public class InputView : View
     {
@@ -279,11 +269,10 @@ namespace Xamarin.Forms
             get => metin;
             set
             {
-                var eski = metin;
-                if (eski == value) return;
+                if (metin == value) return;
                 metin = value;
                 GeriYaz(nameof(Text), value);
-                TextChanged?.Invoke(this, new TextChangedEventArgs(eski, value));
+                TextChanged?.Invoke(this, new TextChangedEventArgs());
             }
         }
     }
@@ -291,34 +280,21 @@ namespace Xamarin.Forms
     public class Entry : InputView { }
     public class Editor : InputView { }
 
-    public class CheckedChangedEventArgs : EventArgs
-    {
-        public CheckedChangedEventArgs(bool value) { Value = value; }
-        public bool Value { get; }
-    }
-
     public class CheckBox : View
     {
         bool secili;
-        public event EventHandler<CheckedChangedEventArgs> CheckedChanged;
-        public bool IsChecked
-        {
-            get => secili;
-            set { if (secili == value) return; secili = value; GeriYaz(nameof(IsChecked), value); CheckedChanged?.Invoke(this, new CheckedChangedEventArgs(value)); }
-        }
+        public bool IsChecked { get => secili; set { secili = value; GeriYaz(nameof(IsChecked), value); } }
     }
 
     public class DatePicker : View
     {
         DateTime tarih = DateTime.Today;
-        public string Format { get; set; }
         public DateTime Date { get => tarih; set { tarih = value; GeriYaz(nameof(Date), value); } }
     }
 
     public class TimePicker : View
     {
         TimeSpan saat;
-        public string Format { get; set; }
         public TimeSpan Time { get => saat; set { saat = value; GeriYaz(nameof(Time), value); } }
     }
 
@@ -342,8 +318,6 @@ namespace Xamarin.Forms
     public class DataTemplate
     {
         internal Func<object> Uretici;
-        public DataTemplate() { }
-        public DataTemplate(Type type) { Uretici = () => Activator.CreateInstance(type); }
         public object CreateContent() => Uretici?.Invoke();
     }
 
@@ -475,26 +449,13 @@ namespace Xamarin.Forms
 
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-        public static void Init(global::Xamarin.Forms.Platform.Android.FormsAppCompatActivity activity, global::Android.OS.Bundle bundle) { IsInitialized = true; }
+        public static void Init(global::Xamarin.Forms.Platform.Android.FormsAppCompatActivity activity, global::Android.OS.Bundle bundle) { }
     }
 
-    public class Shell : Page
-    {
-        [ContentProperty("Items")]
-        public class ShellOgesi : VisualElement
-        {
-            public string Title { get; set; }
-            public IList<object> Items { get; } = new List<object>();
-        }
-    }
-
-    public class FlyoutItem : Shell.ShellOgesi { }
-    public class Tab : Shell.ShellOgesi { }
-    public class ShellContent : Shell.ShellOgesi
-    {
-        public DataTemplate ContentTemplate { get; set; }
-    }
+    public class Shell : Page { }
+    public class FlyoutItem : VisualElement { }
+    public class Tab : VisualElement { }
+    public class ShellContent : VisualElement { }
 }
 
 namespace Xamarin.Forms.Xaml
@@ -531,13 +492,7 @@ namespace Xamarin.Forms.PlatformConfiguration.AndroidSpecific
 
     public static class Application
     {
-        public static WindowSoftInputModeAdjust Ayar { get; private set; }
-
         public static IPlatformElementConfiguration<Android, Xamarin.Forms.Application> UseWindowSoftInputModeAdjust(
-            this IPlatformElementConfiguration<Android, Xamarin.Forms.Application> config, WindowSoftInputModeAdjust value)
-        {
-            Ayar = value;
-            return config;
-        }
+            this IPlatformElementConfiguration<Android, Xamarin.Forms.Application> config, WindowSoftInputModeAdjust value) => config;
     }
 }

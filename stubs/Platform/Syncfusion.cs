@@ -28,11 +28,7 @@ namespace Syncfusion.Data.Extensions
 
 namespace Syncfusion.ListView.XForms
 {
-    public class ItemSelectionChangedEventArgs : EventArgs
-    {
-        public IList<object> AddedItems { get; internal set; } = new List<object>();
-        public IList<object> RemovedItems { get; internal set; } = new List<object>();
-    }
+    public class ItemSelectionChangedEventArgs : EventArgs { }
 
     public class SfListView : View
     {
@@ -42,7 +38,6 @@ namespace Syncfusion.ListView.XForms
         internal readonly List<View> Ogeler = new List<View>();
 
         public DataTemplate ItemTemplate { get => sablon; set { sablon = value; Olustur(); } }
-        public DataTemplate HeaderTemplate { get; set; }
         public event EventHandler<ItemSelectionChangedEventArgs> SelectionChanged;
 
         public IEnumerable ItemsSource
@@ -63,11 +58,8 @@ namespace Syncfusion.ListView.XForms
             set
             {
                 if (Equals(secili, value)) return;
-                var e = new ItemSelectionChangedEventArgs();
-                if (secili != null) e.RemovedItems.Add(secili);
-                if (value != null) e.AddedItems.Add(value);
                 secili = value;
-                SelectionChanged?.Invoke(this, e);
+                SelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs());
             }
         }
 
@@ -88,19 +80,11 @@ namespace Syncfusion.ListView.XForms
 
         internal override IEnumerable<BindableObject> Cocuklar() => Ogeler;
     }
-
-    public class GridLayout
-    {
-        public int SpanCount { get; set; }
-    }
 }
 
 namespace Syncfusion.XForms.ComboBox
 {
-    public class SelectionChangedEventArgs : EventArgs
-    {
-        public object Value { get; internal set; }
-    }
+    public class SelectionChangedEventArgs : EventArgs { }
 
     public class SfComboBox : View
     {
@@ -116,7 +100,7 @@ namespace Syncfusion.XForms.ComboBox
             {
                 if (secilen == value) return;
                 secilen = value;
-                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs { Value = SelectedItem });
+                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
             }
         }
 
@@ -126,10 +110,7 @@ namespace Syncfusion.XForms.ComboBox
 
 namespace Syncfusion.SfNumericTextBox.XForms
 {
-    public class ValueEventArgs : EventArgs
-    {
-        public object Value { get; internal set; }
-    }
+    public class ValueEventArgs : EventArgs { }
 
     public class SfNumericTextBox : View
     {
@@ -146,7 +127,7 @@ namespace Syncfusion.SfNumericTextBox.XForms
                 if (Equals(deger, value)) return;
                 deger = value;
                 GeriYaz(nameof(Value), value);
-                ValueChanged?.Invoke(this, new ValueEventArgs { Value = value });
+                ValueChanged?.Invoke(this, new ValueEventArgs());
             }
         }
     }
@@ -166,10 +147,7 @@ namespace Syncfusion.XForms.TextInputLayout
 
 namespace Syncfusion.XForms.Buttons
 {
-    public class StateChangedEventArgs : EventArgs
-    {
-        public bool? IsChecked { get; internal set; }
-    }
+    public class StateChangedEventArgs : EventArgs { }
 
     public class SfCheckBox : View
     {
@@ -185,7 +163,7 @@ namespace Syncfusion.XForms.Buttons
                 if (secili == value) return;
                 secili = value;
                 GeriYaz(nameof(IsChecked), value);
-                StateChanged?.Invoke(this, new StateChangedEventArgs { IsChecked = value });
+                StateChanged?.Invoke(this, new StateChangedEventArgs());
                 if (value == true && Parent is SfRadioGroup grup)
                     foreach (var diger in grup.Children.OfType<SfRadioButton>().Where(r => r != this)) diger.IsChecked = false;
             }
@@ -214,7 +192,6 @@ namespace Syncfusion.XForms.TabView
     {
         public SfTabView() { Items = new ElemanListesi<SfTabItem>(this); }
         public IList<SfTabItem> Items { get; }
-        public int SelectedIndex { get; set; }
         internal override IEnumerable<BindableObject> Cocuklar() => Items;
     }
 

@@ -60,15 +60,7 @@ namespace Xamarin.Forms.Xaml
 
         object Olustur(XElement e)
         {
-            if (e.Name.Namespace == X)
-                return e.Name.LocalName switch
-                {
-                    "String" => e.Value,
-                    "Int32" => int.Parse(e.Value),
-                    "Double" => double.Parse(e.Value, System.Globalization.CultureInfo.InvariantCulture),
-                    "Boolean" => bool.Parse(e.Value),
-                    _ => null,
-                };
+            if (e.Name == X + "String") return e.Value;
             if (e.Name.LocalName == "DataTemplate")
             {
                 var ic = e.Elements().First();
@@ -89,8 +81,7 @@ namespace Xamarin.Forms.Xaml
 
         static Type TipBul(string xmlns, string ad)
         {
-            if (xmlns == X.NamespaceName)
-                return ad switch { "String" => typeof(string), "Int32" => typeof(int), "Double" => typeof(double), _ => typeof(object) };
+            if (xmlns == X.NamespaceName && ad == "String") return typeof(string);
             string ns = xmlns.StartsWith("clr-namespace:") ? xmlns.Substring(14).Split(';')[0] : "Xamarin.Forms";
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {

@@ -35,10 +35,7 @@ namespace MaasHesaplama.Tests
             var klasor = Path.Combine(Path.GetTempPath(), "maashesaplama-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(klasor);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", klasor);
-            var dinleyici = new TcpListener(IPAddress.Loopback, 0);
-            dinleyici.Start();
-            int port = ((IPEndPoint)dinleyici.LocalEndpoint).Port;
-            dinleyici.Stop();
+            int port = BosPort();
             Console.SetOut(new Ikili(Console.Out));
             Sunucu::MaasHesaplama.Api.Sunucu.Olustur(new[] { "--urls", "http://127.0.0.1:" + port, "--VeriKlasoru", Path.Combine(klasor, "sunucu") }).StartAsync().Wait();
             Environment.SetEnvironmentVariable("MAASHESAPLAMA_API_URL", "http://127.0.0.1:" + port + "/api/Mobil/");
@@ -46,6 +43,15 @@ namespace MaasHesaplama.Tests
         }
 
         public static void Hazirla() { }
+
+        public static int BosPort()
+        {
+            var dinleyici = new TcpListener(IPAddress.Loopback, 0);
+            dinleyici.Start();
+            int port = ((IPEndPoint)dinleyici.LocalEndpoint).Port;
+            dinleyici.Stop();
+            return port;
+        }
 
         /// <summary>The last code that the server's SMS stand-in sent to this phone.</summary>
         public static string SonKod(string telefon)
