@@ -114,6 +114,11 @@ namespace Xamarin.Forms
         public Element Parent { get; internal set; }
         public string ClassId { get; set; }
         internal Dictionary<string, object> AdAlani;
+        View tekCocuk;
+
+        /// <summary>The one child view of a content-holding element (Content, InputView).</summary>
+        internal View TekCocuk { get => tekCocuk; set { tekCocuk = value; Bagla(value); } }
+        internal override IEnumerable<BindableObject> Cocuklar() => tekCocuk == null ? base.Cocuklar() : new[] { tekCocuk };
 
         internal void Bagla(Element cocuk)
         {
@@ -211,9 +216,7 @@ namespace Xamarin.Forms
     [ContentProperty("Content")]
     public class ContentView : Layout
     {
-        View icerik;
-        public View Content { get => icerik; set { icerik = value; Bagla(value); } }
-        internal override IEnumerable<BindableObject> Cocuklar() => icerik == null ? base.Cocuklar() : new[] { icerik };
+        public View Content { get => TekCocuk; set => TekCocuk = value; }
     }
 
     public class Frame : ContentView { }
@@ -352,9 +355,7 @@ namespace Xamarin.Forms
     [ContentProperty("Content")]
     public class ContentPage : Page
     {
-        View icerik;
-        public View Content { get => icerik; set { icerik = value; Bagla(value); } }
-        internal override IEnumerable<BindableObject> Cocuklar() => icerik == null ? base.Cocuklar() : new[] { icerik };
+        public View Content { get => TekCocuk; set => TekCocuk = value; }
     }
 
     public class NavigationPage : Page, INavigation

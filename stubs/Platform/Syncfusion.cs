@@ -138,10 +138,8 @@ namespace Syncfusion.XForms.TextInputLayout
     [ContentProperty("InputView")]
     public class SfTextInputLayout : View
     {
-        View girdi;
         public string Hint { get; set; }
-        public View InputView { get => girdi; set { girdi = value; Bagla(value); } }
-        internal override IEnumerable<BindableObject> Cocuklar() => girdi == null ? base.Cocuklar() : new[] { girdi };
+        public View InputView { get => TekCocuk; set => TekCocuk = value; }
     }
 }
 
@@ -198,10 +196,8 @@ namespace Syncfusion.XForms.TabView
     [ContentProperty("Content")]
     public class SfTabItem : View
     {
-        View icerik;
         public string Title { get; set; }
-        public View Content { get => icerik; set { icerik = value; Bagla(value); } }
-        internal override IEnumerable<BindableObject> Cocuklar() => icerik == null ? base.Cocuklar() : new[] { icerik };
+        public View Content { get => TekCocuk; set => TekCocuk = value; }
     }
 }
 
