@@ -31,6 +31,11 @@ namespace MaasHesaplama.Tests
             yonetici.Dokun("Sil").Cevapla(true);
             Assert.Contains("Silme işlemi yapıldı", yonetici.Cikti);
             Assert.DoesNotContain(Methods.AnlasmaliYerListesi().Result, y => y.IsYeriAdi == "Kitap Evi");
+
+            yonetici.Komut("back").Dokun("Anlaşmalı Yer Ekle").Dokun("Anlaşmalı Yer Ekle").Sec("İl Seçiniz", 2).Yaz("İş Yeri Adı", "Çiçekçi")
+                .Yaz("İş Yeri Web", "cicekci.example").Yaz("İş Yeri İletişim", "02580003344").Yaz("Açıklama", "Yüzde 5 indirim").Dokun("Kaydet");
+            Assert.Contains("Kayıt eklendi", yonetici.Cikti);
+            Assert.Contains(Methods.AnlasmaliYerListesi().Result, y => y.IsYeriAdi == "Çiçekçi");
         }
 
         [Fact]

@@ -26,11 +26,12 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is14_PuantajListesi_AyinToplamlariListedenAcilanGunGuncellenirVeSilinir()
+        public void Is14_PuantajListesi_AyinToplamlariListedenAcilanGunGuncellenirVeSilinirYeniGunBosAcilir()
         {
             var kisi = Ortam.Kullanici(1);
+            var gecenAy = DateTime.Now.AddMonths(-1);
             Assert.True(Methods.PuantajKayit(new PuantajTbl { KullaniciID = kisi.ID, Tarih = DateTime.Now, Mesai = 8, CalistigiYer = "Merkez", HaftaSonu = true }).Result);
-            Assert.True(Methods.PuantajKayit(new PuantajTbl { KullaniciID = kisi.ID, Tarih = DateTime.Now.AddYears(-1), Mesai = 5, CalistigiYer = "Eski" }).Result);
+            Assert.True(Methods.PuantajKayit(new PuantajTbl { KullaniciID = kisi.ID, Tarih = gecenAy, Mesai = 5, CalistigiYer = "Eski" }).Result);
 
             var cihaz = Ortam.Baslat(kisi).Dokun("Puantaj").Dokun("Puantaj Listesi");
             Assert.Equal("1", cihaz.Deger("Toplam Çalıştığı Yer"));
@@ -45,6 +46,16 @@ namespace MaasHesaplama.Tests
             cihaz.Komut("back").Dokun("Merkez").Dokun("SİL").Cevapla(true);
             Assert.Contains("Silme işlemi yapıldı", cihaz.Cikti);
             Assert.Equal("Eski", Methods.PuantajGetir(new PuantajTbl { KullaniciID = kisi.ID }).Result.Single().CalistigiYer);
+
+            cihaz.Sec("Ay Seçiniz", gecenAy.Month - 1).Yaz("Yılı Giriniz", gecenAy.Year.ToString()).Dokun("Listele").Dokun("Eski")
+                .Yaz("Mesai Süresi", "6").Dokun("KAYDET").Cevapla(true).Komut("back");
+            Assert.Equal("6 saat 0 haftasonu", cihaz.Deger("Mesai").Replace(".0", ""));
+
+            cihaz.Komut("back").Dokun("Puantaj", 1);
+            Assert.DoesNotContain("SİL", cihaz.Ekran);
+            cihaz.Yaz("Mesai Süresi", "7").Yaz("Çalıştığı Yer", "Yeni").Dokun("KAYDET");
+            Assert.Contains("Kayıt başarılı", cihaz.Cikti);
+            Assert.Equal(new[] { "Eski", "Yeni" }, Methods.PuantajGetir(new PuantajTbl { KullaniciID = kisi.ID }).Result.Select(p => p.CalistigiYer).OrderBy(y => y));
         }
     }
 }

@@ -34,6 +34,7 @@ namespace MaasHesaplama.Forms.AnlasmaliYer
             switch ((sender as Frame).ClassId)
             {
                 case "1":
+                    Models.Methods.secilenId = 0;
                     await Navigation.PushAsync(new FrmAnlasmaliYer());
                     break;
                 case "2":

@@ -26,6 +26,7 @@ namespace MaasHesaplama.Forms.Puantaj
             switch ((sender as Frame).ClassId)
             {
                 case "1":
+                    Models.Methods.secilenId = 0;
                    await Navigation.PushAsync(new FrmPuantaj());
                     break;
                 case "2":

@@ -33,7 +33,7 @@ namespace MaasHesaplama.Forms.Puantaj
             listView.Columns.Add(new Syncfusion.SfDataGrid.XForms.GridTextColumn { HeaderText = "Dönüş Saati", MappingName = "DonusSaati" });
             var getir = await Methods.PuantajGetir(new PuantajTbl() { KullaniciID = Methods.girisYapanKisi.ID });
             liste = getir;
-            Listele(DateTime.Now.Month);
+            Listele(cmbAy.SelectedIndex + 1);
         }
         void Listele(int ay)
         {
