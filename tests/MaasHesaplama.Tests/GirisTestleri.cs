@@ -106,6 +106,10 @@ namespace MaasHesaplama.Tests
             cihaz.Dokun("Hesabı Sil").Cevapla(true);
             Assert.Equal("FrmGiris", cihaz.Sayfa);
             Assert.False(Methods.KullaniciTelefonKontrol(kisi).Result);
+
+            var yeniden = new Cihaz();
+            yeniden.Telefon.Baslat(new MaasHesaplama.Droid.MainActivity());
+            Assert.Equal("FrmGiris", yeniden.Sayfa);
         }
     }
 }

@@ -90,6 +90,7 @@ namespace MaasHesaplama.Forms.Menu
                     bool value = await Methods.KisiSil(new KisiTbl() { ID = Methods.girisYapanKisi.ID });
                     if (value)
                     {
+                        await Methods.Database.DeleteKisiTblAsync(Methods.girisYapanKisi);
                         Methods.BasariliMesaji("Hesabınız silinmiştir.");
                         Application.Current.MainPage = new NavigationPage(new FrmGiris());
                     }
