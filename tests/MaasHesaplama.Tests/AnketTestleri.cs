@@ -69,8 +69,10 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is16_AnketListesi_ListelenirVeSilinir()
+        public void Is16_AnketListesi_ListelenirVeSilinirYenilenenListeKurumAdliVeYenisiUstte()
         {
+            var selneno = Anket(1);
+            var gdz = Anket(4);
             var anket = Anket(2);
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1, yetkili: true)).Dokun("Anket Hazırla").Dokun("Anket Listesi");
             Assert.Equal("FrmAnketListesi", cihaz.Sayfa);
@@ -78,6 +80,9 @@ namespace MaasHesaplama.Tests
             Assert.Contains("İşlem başarılı bir şekilde yapılmıştır.", cihaz.Cikti);
             Assert.DoesNotContain(Methods.AnketListesi().Result, a => a.ID == anket.ID);
             Assert.DoesNotContain("\"" + anket.ID + "\"", cihaz.Ekran);
+            Assert.Contains("\"GDZ\"", cihaz.Oge(gdz.ID.ToString()));
+            Assert.Contains("\"SELNENO\"", cihaz.Oge(selneno.ID.ToString()));
+            Assert.True(cihaz.No(gdz.ID.ToString()) < cihaz.No(selneno.ID.ToString()));
         }
 
         [Fact]
@@ -112,8 +117,13 @@ namespace MaasHesaplama.Tests
             Cevapla(anket, Ortam.Kullanici(2, adSoyad: "Veli Demir"), "Kötü", "Evet");
             Cevapla(anket, Ortam.Kullanici(3, adSoyad: "Can Ak"), "Orta", "Hayır");
             Cevapla(anket, Ortam.Kullanici(4, adSoyad: "Ece Su"), "İyi", "Evet");
+            var gdz = Anket(4);
+            Cevapla(gdz, Ortam.Kullanici(4), "İyi", "Evet");
 
-            var cihaz = Ortam.Baslat(Ortam.Kullanici(1, yetkili: true)).Dokun("Yapılan Anketler").Dokun(anket.ID.ToString());
+            var cihaz = Ortam.Baslat(Ortam.Kullanici(1, yetkili: true)).Dokun("Yapılan Anketler");
+            Assert.Contains("\"TÜMÜ\"", cihaz.Oge(anket.ID.ToString()));
+            Assert.Contains("\"GDZ\"", cihaz.Oge(gdz.ID.ToString()));
+            cihaz.Dokun(anket.ID.ToString());
             Assert.Equal("FrmYapilanAnketSorulari", cihaz.Sayfa);
             cihaz.Dokun("Nasıl buldunuz?").Yaz("Filtreleme alanı", "kaya");
             Assert.Contains("\"Çok iyi\"", cihaz.Ekran);

@@ -113,11 +113,14 @@ namespace MaasHesaplama.Tests
         /// <summary>Taps the element labelled hedef in the list item that shows etiket.</summary>
         public Cihaz DokunOgede(string etiket, string hedef)
         {
-            var oge = Regex.Split(Ekran, @"\n\s*- öğe").First(b => b.Contains("\"" + etiket + "\""));
+            var oge = Oge(etiket);
             var m = Regex.Match(oge, @"\[(\d+)\] \S+ (""" + Regex.Escape(hedef) + @"""|" + Regex.Escape(hedef) + @"\r?$)", RegexOptions.Multiline);
             Assert.True(m.Success, "Öğede yok: " + hedef + "\n" + oge);
             return Komut("tap " + m.Groups[1].Value);
         }
+
+        /// <summary>The lines of the list item that shows etiket.</summary>
+        public string Oge(string etiket) => Regex.Split(Ekran, @"\n\s*- öğe").First(b => b.Contains("\"" + etiket + "\""));
 
         /// <summary>The value shown beside the element with this label.</summary>
         public string Deger(string etiket)

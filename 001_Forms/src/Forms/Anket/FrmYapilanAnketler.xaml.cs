@@ -29,17 +29,32 @@ namespace MaasHesaplama.Forms.Anket
                         }
                     case 2:
                         {
-                            item.KurumAdi = "ADM";
+                            item.KurumAdi = "ADM ÖNCESİ";
                             break;
                         }
                     case 3:
                         {
-                            item.KurumAdi = "GDZ";
+                            item.KurumAdi = "ADM SONRASI";
                             break;
                         }
                     case 4:
                         {
-                            item.KurumAdi = "SLM";
+                            item.KurumAdi = "GDZ";
+                            break;
+                        }
+                    case 5:
+                        {
+                            item.KurumAdi = "SLM BİRLİĞİ";
+                            break;
+                        }
+                    case 6:
+                        {
+                            item.KurumAdi = "DİĞER KURUMLAR";
+                            break;
+                        }
+                    case 7:
+                        {
+                            item.KurumAdi = "TÜMÜ";
                             break;
                         }
                     default:

@@ -64,8 +64,7 @@ namespace MaasHesaplama.Forms.Anket
                 if (sonuc)
                 {
                     Methods.BasariliMesaji("İşlem başarılı bir şekilde yapılmıştır.");
-                    var liste = await Methods.AnketListesi();
-                    listAnket.ItemsSource = liste;
+                    OnAppearing();
                 }
                 else
                 {
