@@ -318,7 +318,7 @@ namespace Android.Cihaz
                 ImageButton ib => "ImageButton " + ib.Source,
                 Image i => "Image " + i.Source,
                 InputView g => (g is Editor ? "Editor" : "Entry") + " \"" + (Ipucu(g) ?? g.Placeholder) + "\" = " + g.Text,
-                SfNumericTextBox s => "Sayı \"" + Ipucu(s) + "\" = " + Metin(s.Value),
+                SfNumericTextBox s => "Sayı \"" + Ipucu(s) + "\" = " + (s.Value is IFormattable f ? f.ToString(s.FormatString, CultureInfo.CurrentCulture) : Metin(s.Value)),
                 DatePicker d => "Tarih \"" + Ipucu(d) + "\" = " + d.Date.ToString("yyyy-MM-dd"),
                 TimePicker t => "Saat = " + t.Time.ToString(@"hh\:mm"),
                 CheckBox c => "CheckBox \"" + Ipucu(c) + "\" [" + (c.IsChecked ? "x" : " ") + "]",

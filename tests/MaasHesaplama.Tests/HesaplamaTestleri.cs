@@ -37,7 +37,13 @@ namespace MaasHesaplama.Tests
             Assert.Equal(2000m, Methods.hesap.Yevmiye);
             Assert.Equal("FrmSonuc", cihaz.Sayfa);
             Assert.Equal(60000m, cihaz.Sayi("Normal Çlş"));
-            Assert.Equal(Math.Round(Methods.hesap.NetEleGecen, 2), cihaz.Sayi("Net Ele Geçen"));
+            var net = cihaz.Sayi("Net Ele Geçen");
+            Assert.Equal(Math.Round(Methods.hesap.NetEleGecen, 2), net);
+
+            cihaz.Komut("back").Yaz("Vardiya 2-3", "2").Yaz("Ağır Vasıta 1-2", "1").Dokun("Hesapla");
+            Assert.True(cihaz.Sayi("Vardiya") > 0 && cihaz.Sayi("Ağır Vasıta") > 0);
+            cihaz.Komut("back").Yaz("Vardiya 2-3", "0").Yaz("Ağır Vasıta 1-2", "0").Dokun("Hesapla");
+            Assert.Equal((0m, 0m, net), (cihaz.Sayi("Vardiya"), cihaz.Sayi("Ağır Vasıta"), cihaz.Sayi("Net Ele Geçen")));
         }
 
         [Fact]
@@ -69,6 +75,19 @@ namespace MaasHesaplama.Tests
             Assert.True(cihaz.Sayi("Brüt Toplam") >= 13200m);
         }
 
+        [Theory]
+        [InlineData(3, "ADM-S", "İş Güç. 1-2-3", "İş Güçlüğü.")]
+        [InlineData(4, "GDZ", "Bölge Tazminatı 1-2-3", "Bölge Tazmt.")]
+        public void Is09_10_AdmSVeGdz_IkinciHesaplamaOncekininTutarlariniTasimazVardiyaOranla(int kurumNo, string kurum, string secim, string tutar)
+        {
+            var cihaz = Hesaplamalar(kurumNo).Dokun(kurum).Sec("Hesaplama ayı seçiniz", 3).Yaz("Yevmiye", "600").Yaz("Çalışma Gün", "22")
+                .Yaz("İş Güç. Gün", "5").Yaz("Vardiya 2'li", "10").Yaz(secim, "1").Dokun("Hesapla");
+            Assert.Equal(1800m, cihaz.Sayi("Vardiya"));
+            Assert.True(cihaz.Sayi(tutar) > 0 && cihaz.Sayi("İşsizlik Şahıs") > 0);
+            cihaz.Komut("back").Dokun("EYT'liyim").Yaz(secim, "0").Dokun("Hesapla");
+            Assert.Equal((1800m, 0m, 0m, 0m), (cihaz.Sayi("Vardiya"), cihaz.Sayi(tutar), cihaz.Sayi("İşsizlik Şahıs"), cihaz.Sayi("İşsizlik İşveren")));
+        }
+
         [Fact]
         public void Is11_Slm_HesaplaninceSonucGelir()
         {
@@ -79,14 +98,13 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is12_NettenBrute_BulunanBrutTekrarNeteCevrilinceAyniNetGelir()
+        public void Is12_BruttenNete_VergiKesilirBulunanNetTekrarBruteCevrilinceAyniBrutGelir()
         {
-            var cihaz = Hesaplamalar(1).Dokun("NETTEN BRÜTE").Yaz("Vergi Matrahı", "150000").Yaz("Net Ücret", "20000")
-                .Dokun("Netten Brüte Hesaplama");
-            var brut = cihaz.Sayi("Hesaplanan Ücret");
-            Assert.True(brut > 20000m);
-            cihaz.Yaz("Brüt Ücret", brut.ToString(System.Globalization.CultureInfo.CurrentCulture)).Dokun("Brütten Nete Hesaplama");
-            Assert.InRange(cihaz.Sayi("Hesaplanan Ücret"), 19999.99m, 20000.01m);
+            var cihaz = Hesaplamalar(1).Dokun("NETTEN BRÜTE").Yaz("Brüt Ücret", "34970.14").Dokun("Brütten Nete Hesaplama");
+            var net = cihaz.Sayi("Hesaplanan Ücret");
+            Assert.Equal(25000.50m, net);
+            cihaz.Yaz("Net Ücret", net.ToString(System.Globalization.CultureInfo.CurrentCulture)).Dokun("Netten Brüte Hesaplama");
+            Assert.InRange(cihaz.Sayi("Hesaplanan Ücret"), 34970.13m, 34970.15m);
         }
     }
 }

@@ -25,6 +25,9 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             Methods.admHesapSonrasi.Vardiya = 0;
             Methods.admHesapSonrasi.SskIsveren = 0;
             Methods.admHesapSonrasi.BrutToplam = 0;
+            Methods.admHesapSonrasi.IssizlikSahis = 0;
+            Methods.admHesapSonrasi.IssizlikIsvrn = 0;
+            Methods.admHesapSonrasi.IsGuclugu = 0;
         }
         
 

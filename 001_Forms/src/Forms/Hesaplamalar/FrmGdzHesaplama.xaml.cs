@@ -23,6 +23,9 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             Methods.gdzHesap.SskIsveren = decimal.Zero;
             Methods.gdzHesap.BrutToplam = decimal.Zero;
             Methods.gdzHesap.HizmetTesvk = decimal.Zero;
+            Methods.gdzHesap.IssizlikSahis = decimal.Zero;
+            Methods.gdzHesap.IssizlikIsvrn = decimal.Zero;
+            Methods.gdzHesap.BolgeTazminati = decimal.Zero;
         }
 
         private async void BtnHesapla_OnClicked(object sender, EventArgs e)

@@ -89,7 +89,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             decimal vergimatrahi = islenpara + matrah;
             decimal gelirvergisikesilent;
             gelirvergisikesilent = 0;
-            if (netucret > 0)
+            if (brutucret > 0)
             {
                 #region GelirVergisiTespiti
 
@@ -106,7 +106,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             }
             decimal damgavergisikesilent;
             damgavergisikesilent = 0;
-            if (netucret > 0)
+            if (brutucret > 0)
             {
                 damgavergisikesilent = brutucret * .00759M;
             }

@@ -24,6 +24,10 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             Methods.hesap.AraziTzmt = 0;
             Methods.hesap.BrutToplam = 0;
             Methods.hesap.FazlaMesai = 0;
+            Methods.hesap.Vardiya = 0;
+            Methods.hesap.AgirVasita = 0;
+            Methods.hesap.IsGuclugu = 0;
+            Methods.hesap.SendikaAidt = 0;
         }
 
         //HESAPLA
