@@ -44,6 +44,8 @@ namespace MaasHesaplama.Tests
             Assert.True(cihaz.Sayi("Vardiya") > 0 && cihaz.Sayi("Ağır Vasıta") > 0);
             cihaz.Komut("back").Yaz("Vardiya 2-3", "0").Yaz("Ağır Vasıta 1-2", "0").Dokun("Hesapla");
             Assert.Equal((0m, 0m, net), (cihaz.Sayi("Vardiya"), cihaz.Sayi("Ağır Vasıta"), cihaz.Sayi("Net Ele Geçen")));
+            cihaz.Komut("back").Yaz("Yol Parası", "1000").Dokun("Hesapla");
+            Assert.Equal(1000m - 150m - 7.59m - 127.50m, cihaz.Sayi("Yol Parası Net"));
         }
 
         [Fact]
@@ -69,10 +71,11 @@ namespace MaasHesaplama.Tests
         public void Is08_09_10_AdmVeGdz_HesaplaninceSonucGelir(int kurumNo, string kurum, string sonucSayfasi, int ay)
         {
             var cihaz = Hesaplamalar(kurumNo).Dokun(kurum).Sec("Hesaplama ayı seçiniz", ay)
-                .Yaz("Yevmiye", "600").Yaz("Çalışma Gün", "22").Dokun("Hesapla");
+                .Yaz("Yevmiye", "600").Yaz("Çalışma Gün", "22").Yaz("Ödenmeyen Rapor Gün", "1").Dokun("Hesapla");
             Assert.Equal(sonucSayfasi, cihaz.Sayfa);
             Assert.Equal(13200m, cihaz.Sayi("Normal Çlş"));
             Assert.True(cihaz.Sayi("Brüt Toplam") >= 13200m);
+            Assert.InRange(cihaz.Sayi("Net Ele Geçen") - (cihaz.Sayi("Brüt Toplam") - cihaz.Sayi("Kesinti Topl.")), -0.01m, 0.01m);
         }
 
         [Theory]

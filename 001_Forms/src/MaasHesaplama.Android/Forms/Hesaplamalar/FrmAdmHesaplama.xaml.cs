@@ -295,7 +295,6 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                                       Methods.admHesapOncesi.DamgaVergi + Methods.admHesapOncesi.SendikaAidt +
                                       Methods.admHesapOncesi.OzelKesinti;
             Methods.admHesapOncesi.NetEleGecen = (Methods.admHesapOncesi.BrutToplam - Methods.admHesapOncesi.KesintiTopl) +
-                                      (rapor * 0.15m) +
                                       (Methods.ayar.YemekUcreti * Methods.admHesapOncesi.YemekSayisi);
 
             await Navigation.PushAsync(new FrmAdmSonuc(true));

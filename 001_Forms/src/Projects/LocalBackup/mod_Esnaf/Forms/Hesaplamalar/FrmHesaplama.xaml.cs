@@ -219,7 +219,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                     }
                 }
 
-                var yolparasivergimat = Methods.hesap.YolParasi * 0.000759M;
+                var yolparasivergimat = Methods.hesap.YolParasi * 0.00759M;
                 var yolparasimuafiyet = Methods.hesap.YolParasi * 0.15M;
                 decimal yolpmatbak = 0;
                 var vergimats = (islemTutar - (normalkesinti + sgkkesintiisci + Methods.hesap.SendikaAidt));
