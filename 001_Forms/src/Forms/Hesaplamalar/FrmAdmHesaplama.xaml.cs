@@ -55,7 +55,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                 return;
             }
 
-            int digerAyinGunSayisi = DateTime.DaysInMonth(Convert.ToInt32(DateTime.Now.Year), cmbAylar.SelectedIndex + 1);
+            int ayinGunSayisi = DateTime.DaysInMonth(DateTime.Now.Year, cmbAylar.SelectedIndex + 1);
 
             Methods.admHesapOncesi.NormalCls = Methods.admHesapOncesi.Yevmiye * Methods.admHesapOncesi.CalismaGun +
                                     Methods.admHesapOncesi.Yevmiye * Methods.admHesapOncesi.RaporGun +
@@ -72,10 +72,10 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                 Methods.admHesapOncesi.RaporGun +
                 Methods.admHesapOncesi.YillikIzinGun +
                 Methods.admHesapOncesi.RaporGunOdenmeyen <
-                digerAyinGunSayisi)
+                ayinGunSayisi)
             {
                 Methods.admHesapOncesi.SosyalYrd =
-                    (sosyalYrdAdm2011 / digerAyinGunSayisi) *
+                    (sosyalYrdAdm2011 / ayinGunSayisi) *
                     (Methods.admHesapOncesi.CalismaGun + Methods.admHesapOncesi.RaporGun +
                      Methods.admHesapOncesi.YillikIzinGun + Methods.admHesapOncesi.RaporGunOdenmeyen);
             }
@@ -86,12 +86,12 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
 
             decimal pazar     = Methods.admHesapOncesi.Yevmiye * 2 * Methods.admHesapOncesi.Pazar;
-            decimal fazlaesai = (Methods.admHesapOncesi.Yevmiye / 7.5m) * 2 * Methods.admHesapOncesi.FMesaiF1;
+            decimal fazlaMesai = (Methods.admHesapOncesi.Yevmiye / 7.5m) * 2 * Methods.admHesapOncesi.FMesaiF1;
             decimal fmesai2   = (Methods.admHesapOncesi.Yevmiye / 7.5m) * 2.5m * Methods.admHesapOncesi.FMesaiF2;
             decimal fmesai3   = (Methods.admHesapOncesi.Yevmiye / 7.5m) * 3 * Methods.admHesapOncesi.FMesaiF3;
 
 
-            Methods.admHesapOncesi.FazlaMesai = pazar + fazlaesai + fmesai2 + fmesai3;
+            Methods.admHesapOncesi.FazlaMesai = pazar + fazlaMesai + fmesai2 + fmesai3;
 
             Methods.admHesapOncesi.KasaTazmt =
                 Methods.admHesapOncesi.Yevmiye * Methods.admHesapOncesi.KasaTazGun * 0.1m;
@@ -206,9 +206,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             }
 
 
-            decimal gelirVergiMatrahi = 0;
-
-            gelirVergiMatrahi = Methods.admHesapOncesi.BrutToplam - (Methods.admHesapOncesi.SskSahis +
+            decimal gelirVergiMatrahi = Methods.admHesapOncesi.BrutToplam - (Methods.admHesapOncesi.SskSahis +
                                                            Methods.admHesapOncesi.IssizlikSahis +
                                                            Methods.admHesapOncesi.SendikaAidt +
                                                            Methods.admHesapOncesi.SeyyarGorev);

@@ -58,9 +58,9 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             }
 
             decimal fazlaMesai = Methods.admHesapSonrasi.Yevmiye * Methods.ayar.admsMsiorn * Methods.admHesapSonrasi.CtsPazar;
-            decimal genFazlamesai = (Methods.admHesapSonrasi.Yevmiye / (decimal)7.5) * Methods.ayar.admsMsiorn * Methods.admHesapSonrasi.GFazlaMesai;
+            decimal genFazlamesai = (Methods.admHesapSonrasi.Yevmiye / 7.5m) * Methods.ayar.admsMsiorn * Methods.admHesapSonrasi.GFazlaMesai;
             Methods.admHesapSonrasi.FazlaMesai = fazlaMesai + genFazlamesai;
-            Methods.admHesapSonrasi.KasaTazmt = Methods.admHesapSonrasi.Yevmiye * Methods.admHesapSonrasi.KasaTazGun * (decimal)0.1;
+            Methods.admHesapSonrasi.KasaTazmt = Methods.admHesapSonrasi.Yevmiye * Methods.admHesapSonrasi.KasaTazGun * 0.1m;
             Methods.admHesapSonrasi.SeyyarGorev = Methods.admHesapSonrasi.SeyGorGun * Methods.ayar.admsSeyyarGorev;
             Methods.admHesapSonrasi.HizmetTesvk = Methods.admHesapSonrasi.HizmetTsvk * Methods.admHesapSonrasi.Yevmiye;
             Methods.admHesapSonrasi.Ikramiye = Methods.admHesapSonrasi.IkramiyeGun * Methods.admHesapSonrasi.Yevmiye;
@@ -85,70 +85,70 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
 
 
-            var raporInusan = Methods.admHesapSonrasi.RaporGunOdenmeyen * Methods.ayar.admsMftg;
-            var gvMatrahDustu = Methods.admHesapSonrasi.BrutToplam - Methods.admHesapSonrasi.SeyyarGorev - Methods.admHesapSonrasi.SosyalYrd + raporInusan - Methods.admHesapSonrasi.KasaTazmt;
+            var rapor = Methods.admHesapSonrasi.RaporGunOdenmeyen * Methods.ayar.admsMftg;
+            var gvMatrahDustu = Methods.admHesapSonrasi.BrutToplam - Methods.admHesapSonrasi.SeyyarGorev - Methods.admHesapSonrasi.SosyalYrd + rapor - Methods.admHesapSonrasi.KasaTazmt;
             if (ChkEyt.IsChecked == false)
             {
-                Methods.admHesapSonrasi.SskSahis = gvMatrahDustu * (decimal)0.14;
-                Methods.admHesapSonrasi.IssizlikSahis = gvMatrahDustu * (decimal)0.01;
-                Methods.admHesapSonrasi.SskIsveren = gvMatrahDustu * (decimal)0.205;
-                Methods.admHesapSonrasi.IssizlikIsvrn = gvMatrahDustu * (decimal)0.02;
+                Methods.admHesapSonrasi.SskSahis = gvMatrahDustu * 0.14m;
+                Methods.admHesapSonrasi.IssizlikSahis = gvMatrahDustu * 0.01m;
+                Methods.admHesapSonrasi.SskIsveren = gvMatrahDustu * 0.205m;
+                Methods.admHesapSonrasi.IssizlikIsvrn = gvMatrahDustu * 0.02m;
             }
             else
             {
-                Methods.admHesapSonrasi.SskSahis=gvMatrahDustu*(decimal)0.075;
-                Methods.admHesapSonrasi.SskIsveren=gvMatrahDustu*(decimal)0.155;
+                Methods.admHesapSonrasi.SskSahis=gvMatrahDustu*0.075m;
+                Methods.admHesapSonrasi.SskIsveren=gvMatrahDustu*0.155m;
             }
 
             
             //Raporda işveren payı hesaplama
-            decimal raporInveren=0;
+            decimal raporKesintisi=0;
             if (Methods.admHesapSonrasi.RaporGunOdenmeyen>0)
             {
-                raporInveren = raporInusan * (decimal).15;
+                raporKesintisi = rapor * 0.15m;
             }
 
-            decimal yemekSayisi = 0;
+            decimal gvMuafiyet = 0;
 
             if (Methods.admHesapSonrasi.CalismaGun>0)
             {
                 switch (cmbAylar.SelectedIndex)
                 {
                     case 0:
-                        yemekSayisi = Methods.ayar.ocak;
+                        gvMuafiyet = Methods.ayar.ocak;
                         break;
                     case 1:
-                        yemekSayisi = Methods.ayar.subat;
+                        gvMuafiyet = Methods.ayar.subat;
                         break;
                     case 2:
-                        yemekSayisi = Methods.ayar.mart;
+                        gvMuafiyet = Methods.ayar.mart;
                         break;
                     case 3:
-                        yemekSayisi = Methods.ayar.nisan;
+                        gvMuafiyet = Methods.ayar.nisan;
                         break;
                     case 4:
-                        yemekSayisi = Methods.ayar.mayis;
+                        gvMuafiyet = Methods.ayar.mayis;
                         break;
                     case 5:
-                        yemekSayisi = Methods.ayar.haziran;
+                        gvMuafiyet = Methods.ayar.haziran;
                         break;
                     case 6:
-                        yemekSayisi = Methods.ayar.temmuz;
+                        gvMuafiyet = Methods.ayar.temmuz;
                         break;
                     case 7:
-                        yemekSayisi = Methods.ayar.agustos;
+                        gvMuafiyet = Methods.ayar.agustos;
                         break;
                     case 8:
-                        yemekSayisi = Methods.ayar.eylul;
+                        gvMuafiyet = Methods.ayar.eylul;
                         break;
                     case 9:
-                        yemekSayisi = Methods.ayar.ekim;
+                        gvMuafiyet = Methods.ayar.ekim;
                         break;
                     case 10:
-                        yemekSayisi = Methods.ayar.kasim;
+                        gvMuafiyet = Methods.ayar.kasim;
                         break;
                     case 11:
-                        yemekSayisi = Methods.ayar.aralik;
+                        gvMuafiyet = Methods.ayar.aralik;
                         break;
 
                 }
@@ -157,7 +157,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             if (Methods.admHesapSonrasi.CalismaGun >0)
             {
-                Methods.admHesapSonrasi.SendikaAidt = Methods.admHesapSonrasi.Yevmiye * (decimal)0.75;
+                Methods.admHesapSonrasi.SendikaAidt = Methods.admHesapSonrasi.Yevmiye * 0.75m;
             }
             else
             {
@@ -179,59 +179,59 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             //Burada Matrah Aralıkları Belirtiliyor
             if (vergiYeni <= Methods.ayar.Vrgmft1 && Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft1)
             {
-                GelirVergisi = VergiBul * (decimal).15;
+                GelirVergisi = VergiBul * 0.15m;
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft1 && vergiYeni > Methods.ayar.Vrgmft1)
             {
-                GelirVergisi = ((Methods.ayar.Vrgmft1 - Methods.admHesapSonrasi.VergiMatrahi) * (decimal).15) + ((VergiBul - (Methods.ayar.Vrgmft1 - Methods.admHesapSonrasi.VergiMatrahi)) * (decimal).20);
+                GelirVergisi = ((Methods.ayar.Vrgmft1 - Methods.admHesapSonrasi.VergiMatrahi) * 0.15m) + ((VergiBul - (Methods.ayar.Vrgmft1 - Methods.admHesapSonrasi.VergiMatrahi)) * 0.2m);
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft2 && vergiYeni <= Methods.ayar.Vrgmft2)
             {
-                GelirVergisi = VergiBul * (decimal).2;
+                GelirVergisi = VergiBul * 0.2m;
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft2 && vergiYeni > Methods.ayar.Vrgmft2)
             {
-                GelirVergisi = ((Methods.ayar.Vrgmft2 - Methods.admHesapSonrasi.VergiMatrahi) * (decimal).2) + ((VergiBul - (Methods.ayar.Vrgmft2 - Methods.admHesapSonrasi.VergiMatrahi)) * (decimal).27);
+                GelirVergisi = ((Methods.ayar.Vrgmft2 - Methods.admHesapSonrasi.VergiMatrahi) * 0.2m) + ((VergiBul - (Methods.ayar.Vrgmft2 - Methods.admHesapSonrasi.VergiMatrahi)) * 0.27m);
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft3 && vergiYeni <= Methods.ayar.Vrgmft3)
             {
-                GelirVergisi = VergiBul * (decimal).27;
+                GelirVergisi = VergiBul * 0.27m;
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft3 && vergiYeni > Methods.ayar.Vrgmft3)
             {
-                GelirVergisi = ((Methods.ayar.Vrgmft3 - Methods.admHesapSonrasi.VergiMatrahi) * (decimal).27) + ((VergiBul - (Methods.ayar.Vrgmft3 - Methods.admHesapSonrasi.VergiMatrahi)) * (decimal).35);
+                GelirVergisi = ((Methods.ayar.Vrgmft3 - Methods.admHesapSonrasi.VergiMatrahi) * 0.27m) + ((VergiBul - (Methods.ayar.Vrgmft3 - Methods.admHesapSonrasi.VergiMatrahi)) * 0.35m);
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft4 && vergiYeni <= Methods.ayar.Vrgmft4)
             {
-                GelirVergisi = VergiBul * (decimal).35;
+                GelirVergisi = VergiBul * 0.35m;
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi <= Methods.ayar.Vrgmft4 && vergiYeni > Methods.ayar.Vrgmft4)
             {
-                GelirVergisi = ((Methods.ayar.Vrgmft4 - Methods.admHesapSonrasi.VergiMatrahi) * (decimal).35) + ((VergiBul - (Methods.ayar.Vrgmft4 - Methods.admHesapSonrasi.VergiMatrahi)) * (decimal).40);
+                GelirVergisi = ((Methods.ayar.Vrgmft4 - Methods.admHesapSonrasi.VergiMatrahi) * 0.35m) + ((VergiBul - (Methods.ayar.Vrgmft4 - Methods.admHesapSonrasi.VergiMatrahi)) * 0.4m);
             }
             else if (Methods.admHesapSonrasi.VergiMatrahi > Methods.ayar.Vrgmft4)
             {
-                GelirVergisi = VergiBul * (decimal).40;
+                GelirVergisi = VergiBul * 0.4m;
             }
 
 
             if (Methods.admHesapSonrasi.CalismaGun + Methods.admHesapSonrasi.YillikIzinGun + Methods.admHesapSonrasi.RaporGun > 0)
             {
-                GelirVergisi = GelirVergisi - yemekSayisi;
+                GelirVergisi = GelirVergisi - gvMuafiyet;
             }
 
 
             Methods.admHesapSonrasi.GelirVergisi = GelirVergisi;
             Methods.admHesapSonrasi.GelVrgMat = VergiBul;
 
-            decimal _admsDmgmy=0;
+            decimal damgaMuafiyet=0;
             if (Methods.admHesapSonrasi.CalismaGun>0)
             {
-                _admsDmgmy = Methods.ayar.damgamuafiyet;
+                damgaMuafiyet = Methods.ayar.damgamuafiyet;
             }
 
-            Methods.admHesapSonrasi.BrutToplam = Methods.admHesapSonrasi.BrutToplam + raporInveren;
-            Methods.admHesapSonrasi.DamgaVergi = (Methods.admHesapSonrasi.BrutToplam * (decimal)0.00759) - _admsDmgmy;
+            Methods.admHesapSonrasi.BrutToplam = Methods.admHesapSonrasi.BrutToplam + raporKesintisi;
+            Methods.admHesapSonrasi.DamgaVergi = (Methods.admHesapSonrasi.BrutToplam * 0.00759m) - damgaMuafiyet;
             
             if (Methods.admHesapSonrasi.DamgaVergi < 0m)
             {

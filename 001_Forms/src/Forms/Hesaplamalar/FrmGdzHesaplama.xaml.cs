@@ -89,11 +89,11 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             #region FazlaMesai
 
-            var fazlaMesaiPazarTesi = Methods.gdzHesap.Yevmiye * Methods.ayar.gdzMsiorn * Methods.gdzHesap.CtsPazar;
+            var fazlaMesaiCtsPazar = Methods.gdzHesap.Yevmiye * Methods.ayar.gdzMsiorn * Methods.gdzHesap.CtsPazar;
             var fazlaMesaiSaatGun = Methods.gdzHesap.Yevmiye / 7.5m * Methods.ayar.gdzMsiorn *
                                     Methods.gdzHesap.GFazlaMesai;
 
-            Methods.gdzHesap.FazlaMesai = fazlaMesaiPazarTesi + fazlaMesaiSaatGun;
+            Methods.gdzHesap.FazlaMesai = fazlaMesaiCtsPazar + fazlaMesaiSaatGun;
 
             #endregion
 
@@ -176,59 +176,59 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             #endregion
 
-            #region Sendika
+            #region RaporKesintisi
 
-            var sendika = 0.0M;
+            var raporKesintisi = 0.0M;
             if (Methods.gdzHesap.RaporGunOdenmeyen > decimal.Zero)
             {
-                sendika = mftg * 0.15m;
+                raporKesintisi = mftg * 0.15m;
             }
 
 
             #endregion
 
-            #region Damga
+            #region GelirVergisiMuafiyeti
 
-            var damgaVergisi = 0.0M;
+            var gvMuafiyet = 0.0M;
             if (Methods.gdzHesap.CalismaGun > decimal.Zero)
             {
                 switch (cmbAylar.SelectedIndex)
                 {
                     case 0:
-                        damgaVergisi = Methods.ayar.ocak;
+                        gvMuafiyet = Methods.ayar.ocak;
                         break;
                     case 1:
-                        damgaVergisi = Methods.ayar.subat;
+                        gvMuafiyet = Methods.ayar.subat;
                         break;
                     case 2:
-                        damgaVergisi = Methods.ayar.mart;
+                        gvMuafiyet = Methods.ayar.mart;
                         break;
                     case 3:
-                        damgaVergisi = Methods.ayar.nisan;
+                        gvMuafiyet = Methods.ayar.nisan;
                         break;
                     case 4:
-                        damgaVergisi = Methods.ayar.mayis;
+                        gvMuafiyet = Methods.ayar.mayis;
                         break;
                     case 5:
-                        damgaVergisi = Methods.ayar.haziran;
+                        gvMuafiyet = Methods.ayar.haziran;
                         break;
                     case 6:
-                        damgaVergisi = Methods.ayar.temmuz;
+                        gvMuafiyet = Methods.ayar.temmuz;
                         break;
                     case 7:
-                        damgaVergisi = Methods.ayar.agustos;
+                        gvMuafiyet = Methods.ayar.agustos;
                         break;
                     case 8:
-                        damgaVergisi = Methods.ayar.eylul;
+                        gvMuafiyet = Methods.ayar.eylul;
                         break;
                     case 9:
-                        damgaVergisi = Methods.ayar.ekim;
+                        gvMuafiyet = Methods.ayar.ekim;
                         break;
                     case 10:
-                        damgaVergisi = Methods.ayar.kasim;
+                        gvMuafiyet = Methods.ayar.kasim;
                         break;
                     case 11:
-                        damgaVergisi = Methods.ayar.aralik;
+                        gvMuafiyet = Methods.ayar.aralik;
                         break;
                 }
             }
@@ -332,7 +332,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
             if (Methods.gdzHesap.CalismaGun + Methods.gdzHesap.YillikIzinGun + Methods.gdzHesap.RaporGun >
                 0.0m)
             {
-                gelirVrgs -= damgaVergisi;
+                gelirVrgs -= gvMuafiyet;
             }
 
             Methods.gdzHesap.GelirVergisi = gelirVrgs;
@@ -350,8 +350,8 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             #endregion
             
-            #region ScrllFaz
-            Methods.gdzHesap.BrutToplam += sendika;
+            #region BruteRaporKesintisi
+            Methods.gdzHesap.BrutToplam += raporKesintisi;
             #endregion
 
             #region DamgaVergisi

@@ -3,7 +3,6 @@ using MaasHesaplama.Models;
 using TridentGoalSeek;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Methods = MaasHesaplama.Models.Methods;
 
 namespace MaasHesaplama.Forms.Hesaplamalar
 {
@@ -14,7 +13,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
         {
             InitializeComponent();
             BindingContext = Methods.hesap;
-            MaasHesaplama.Models.Methods.UyariMesaji("Buradaki hesaplamalar sizin girdiğiniz parametreler doğrultusunda hesaplanmaktadır. Yanlış hesaplama sonucunda iletişime geçiniz.");
+            Methods.UyariMesaji("Buradaki hesaplamalar sizin girdiğiniz parametreler doğrultusunda hesaplanmaktadır. Yanlış hesaplama sonucunda iletişime geçiniz.");
         }
 
         protected override async void OnAppearing()
@@ -35,7 +34,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
         {
             if (cmbAylar.SelectedIndex < 0)
             {
-                MaasHesaplama.Models.Methods.UyariMesaji("Hesaplama yapılması için ay seçiniz.");
+                Methods.UyariMesaji("Hesaplama yapılması için ay seçiniz.");
             }
             else
             {
@@ -151,135 +150,135 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                 var sgkkesintiisci = islemTutar * 0.01M;
                 var sgkkesintiisveren = islemTutar * 0.2050M;
                 var issizlikkesinti = islemTutar * 0.02M;
-                decimal gelirvergisi = 0;
+                decimal gvMuafiyet = 0;
                 if (ChkVergiMuafiyet.IsChecked == true)
                 {
                     switch (cmbAylar.SelectedIndex)
                     {
                         case 0:
                             {
-                                gelirvergisi = Methods.ayar.ocak;
+                                gvMuafiyet = Methods.ayar.ocak;
                                 break;
                             }
                         case 1:
                             {
-                                gelirvergisi = Methods.ayar.subat;
+                                gvMuafiyet = Methods.ayar.subat;
                                 break;
                             }
                         case 2:
                             {
-                                gelirvergisi = Methods.ayar.mart;
+                                gvMuafiyet = Methods.ayar.mart;
                                 break;
                             }
                         case 3:
                             {
-                                gelirvergisi = Methods.ayar.nisan;
+                                gvMuafiyet = Methods.ayar.nisan;
                                 break;
                             }
                         case 4:
                             {
-                                gelirvergisi = Methods.ayar.mayis;
+                                gvMuafiyet = Methods.ayar.mayis;
                                 break;
                             }
                         case 5:
                             {
-                                gelirvergisi = Methods.ayar.haziran;
+                                gvMuafiyet = Methods.ayar.haziran;
                                 break;
                             }
                         case 6:
                             {
-                                gelirvergisi = Methods.ayar.temmuz;
+                                gvMuafiyet = Methods.ayar.temmuz;
                                 break;
                             }
                         case 7:
                             {
-                                gelirvergisi = Methods.ayar.agustos;
+                                gvMuafiyet = Methods.ayar.agustos;
                                 break;
                             }
                         case 8:
                             {
-                                gelirvergisi = Methods.ayar.eylul;
+                                gvMuafiyet = Methods.ayar.eylul;
                                 break;
                             }
                         case 9:
                             {
-                                gelirvergisi = Methods.ayar.ekim;
+                                gvMuafiyet = Methods.ayar.ekim;
                                 break;
                             }
                         case 10:
                             {
-                                gelirvergisi = Methods.ayar.kasim;
+                                gvMuafiyet = Methods.ayar.kasim;
                                 break;
                             }
                         case 11:
                             {
-                                gelirvergisi = Methods.ayar.aralik;
+                                gvMuafiyet = Methods.ayar.aralik;
                                 break;
                             }
                     }
                 }
 
-                var yolparasivergimat = Methods.hesap.YolParasi * 0.00759M;
+                var yolparasidamga = Methods.hesap.YolParasi * 0.00759M;
                 var yolparasimuafiyet = Methods.hesap.YolParasi * 0.15M;
-                decimal yolpmatbak = 0;
+                decimal yolparasigelirvergisi = 0;
                 var vergimats = (islemTutar - (normalkesinti + sgkkesintiisci + Methods.hesap.SendikaAidt));
                 var gertoplam = vergimats + Methods.hesap.VergiMatrahi;
                 decimal gelvergisi = 0;
                 if (gertoplam <= Methods.ayar.Vrgmft1 && Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft1)
                 {
                     gelvergisi = (vergimats) * 0.15M;
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.15M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.15M;
                 }
                 else if (Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft1 & gertoplam > Methods.ayar.Vrgmft1)
                 {
                     gelvergisi = (((Methods.ayar.Vrgmft1 - Methods.hesap.VergiMatrahi) * 0.15M) +
                                   ((vergimats - (Methods.ayar.Vrgmft1 - Methods.hesap.VergiMatrahi)) * 0.2M));
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.15M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.15M;
                 }
                 else if (Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft2 && gertoplam <= Methods.ayar.Vrgmft2)
                 {
                     gelvergisi = vergimats * 0.20M;
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.20M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.20M;
                 }
                 else if (Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft2 & gertoplam > Methods.ayar.Vrgmft2)
                 {
                     gelvergisi = (((Methods.ayar.Vrgmft2 - Methods.hesap.VergiMatrahi) * 0.20M) +
                                   ((vergimats - (Methods.ayar.Vrgmft2 - Methods.hesap.VergiMatrahi)) * 0.27M));
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.27M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.27M;
                 }
                 else if (Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft3 && gertoplam <= Methods.ayar.Vrgmft3)
                 {
                     gelvergisi = vergimats * 0.27M;
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.27M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.27M;
                 }
                 else if (Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft3 & gertoplam > Methods.ayar.Vrgmft3)
                 {
                     gelvergisi = (((Methods.ayar.Vrgmft3 - Methods.hesap.VergiMatrahi) * 0.27M) +
                                   ((vergimats - (Methods.ayar.Vrgmft3 - Methods.hesap.VergiMatrahi)) * 0.35M));
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.35M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.35M;
                 }
                 else if (Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft4 && gertoplam <= Methods.ayar.Vrgmft4)
                 {
                     gelvergisi = vergimats * 0.35M;
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.35M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.35M;
                 }
                 else if (Methods.hesap.VergiMatrahi <= Methods.ayar.Vrgmft4 & gertoplam > Methods.ayar.Vrgmft4)
                 {
                     gelvergisi = (((Methods.ayar.Vrgmft4 - Methods.hesap.VergiMatrahi) * 0.35M) +
                                   ((vergimats - (Methods.ayar.Vrgmft4 - Methods.hesap.VergiMatrahi)) * 0.40M));
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.40M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.40M;
                 }
                 else if (Methods.hesap.VergiMatrahi > Methods.ayar.Vrgmft4)
                 {
                     gelvergisi = vergimats * 0.40M;
-                    yolpmatbak = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.40M;
+                    yolparasigelirvergisi = ((Methods.hesap.YolParasi) - yolparasimuafiyet) * 0.40M;
                 }
 
                 if (ChkVergiMuafiyet.IsChecked == true)
                 {
-                    if (gelvergisi >= gelirvergisi)
+                    if (gelvergisi >= gvMuafiyet)
                     {
-                        gelvergisi -= gelirvergisi;
+                        gelvergisi -= gvMuafiyet;
                     }
                     else
                     {
@@ -311,7 +310,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                 Methods.hesap.BrutToplam += issizlikkesinti + sgkkesintiisveren;
                 Methods.hesap.KesintiTopl = normalkesinti + sgkkesintiisci + sgkkesintiisveren + issizlikkesinti + gelvergisi + Methods.hesap.DamgaVergi + Methods.hesap.SendikaAidt;
                 Methods.hesap.NetEleGecen = Methods.hesap.BrutToplam - (Methods.hesap.KesintiTopl) + (Methods.hesap.YemekSayisi * Methods.ayar.evralixYmk);
-                Methods.hesap.YolParasiNet = Methods.hesap.YolParasi - yolparasimuafiyet - yolparasivergimat - yolpmatbak;
+                Methods.hesap.YolParasiNet = Methods.hesap.YolParasi - yolparasimuafiyet - yolparasidamga - yolparasigelirvergisi;
 
                 await Navigation.PushAsync(new FrmSonuc());
             }
@@ -328,20 +327,19 @@ namespace MaasHesaplama.Forms.Hesaplamalar
         private decimal? BrutUcretDondur(decimal netUcret, decimal brutUcret, decimal matrah)
         {
             
-            var goalSeek = new GoalSeek(new MyAlgorithm(netUcret, brutUcret, matrah));            
+            var goalSeek = new GoalSeek(new NetUcretHesabi(netUcret, brutUcret, matrah));            
             var result = goalSeek.SeekResult(netUcret, null);
-            var res = result.InputVariable;
             
-            return res;
+            return result.InputVariable;
         }
 
-        private class MyAlgorithm : IGoalSeekAlgorithm
+        private class NetUcretHesabi : IGoalSeekAlgorithm
         {
             decimal brutucret;
             decimal netucret;
             private decimal matrah;
 
-            public MyAlgorithm(decimal netucret, decimal brutucret, decimal matrah)
+            public NetUcretHesabi(decimal netucret, decimal brutucret, decimal matrah)
             {
                 this.brutucret = brutucret;               
                 this.netucret = netucret;
@@ -350,52 +348,52 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             public decimal Calculate(decimal brutucret)
             {
-                var normalKesinti = (brutucret-MaasHesaplama.Models.Methods.ayar.evralixYmkmtt) * 0.14M;
-                var sgkKesinti = (brutucret - MaasHesaplama.Models.Methods.ayar.evralixYmkmtt) * 0.01M;
-                decimal ssKesinti = (brutucret - (normalKesinti + sgkKesinti+MaasHesaplama.Models.Methods.ayar.evralixYmkvtt)); // bu matrah.
+                var normalKesinti = (brutucret-Methods.ayar.evralixYmkmtt) * 0.14M;
+                var sgkKesinti = (brutucret - Methods.ayar.evralixYmkmtt) * 0.01M;
+                decimal ssKesinti = (brutucret - (normalKesinti + sgkKesinti+Methods.ayar.evralixYmkvtt)); // bu matrah.
                 decimal vergimats = ssKesinti + matrah;
                 decimal gelvergisi = 0;
                 
                 if (netucret > 0)
                 {
                     {
-                        if (vergimats <= MaasHesaplama.Models.Methods.ayar.Vrgmft1 && matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft1) 
+                        if (vergimats <= Methods.ayar.Vrgmft1 && matrah <= Methods.ayar.Vrgmft1) 
                         {
                             gelvergisi = ssKesinti * 0.15M;
                         }
-                        else if (matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft1 & vergimats > MaasHesaplama.Models.Methods.ayar.Vrgmft1)
+                        else if (matrah <= Methods.ayar.Vrgmft1 & vergimats > Methods.ayar.Vrgmft1)
                         {
-                            gelvergisi = (((MaasHesaplama.Models.Methods.ayar.Vrgmft1 - matrah) * 0.15M) +
-                                          ((ssKesinti - (MaasHesaplama.Models.Methods.ayar.Vrgmft1 - matrah)) * 0.2M));
+                            gelvergisi = (((Methods.ayar.Vrgmft1 - matrah) * 0.15M) +
+                                          ((ssKesinti - (Methods.ayar.Vrgmft1 - matrah)) * 0.2M));
                         }
-                        else if (matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft2 && vergimats <= MaasHesaplama.Models.Methods.ayar.Vrgmft2) 
+                        else if (matrah <= Methods.ayar.Vrgmft2 && vergimats <= Methods.ayar.Vrgmft2) 
                         {
                             gelvergisi = ssKesinti * 0.20M;
                         }
-                        else if (matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft2 & vergimats > MaasHesaplama.Models.Methods.ayar.Vrgmft2)
+                        else if (matrah <= Methods.ayar.Vrgmft2 & vergimats > Methods.ayar.Vrgmft2)
                         {
-                            gelvergisi = (((MaasHesaplama.Models.Methods.ayar.Vrgmft2 - matrah) * 0.20M) +
-                                          ((ssKesinti - (MaasHesaplama.Models.Methods.ayar.Vrgmft2 - matrah)) * 0.27M));
+                            gelvergisi = (((Methods.ayar.Vrgmft2 - matrah) * 0.20M) +
+                                          ((ssKesinti - (Methods.ayar.Vrgmft2 - matrah)) * 0.27M));
                         }
-                        else if (matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft3 && vergimats <= MaasHesaplama.Models.Methods.ayar.Vrgmft3)
+                        else if (matrah <= Methods.ayar.Vrgmft3 && vergimats <= Methods.ayar.Vrgmft3)
                         {
                             gelvergisi = ssKesinti * 0.27M;
                         }
-                        else if (matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft3 & vergimats > MaasHesaplama.Models.Methods.ayar.Vrgmft3)
+                        else if (matrah <= Methods.ayar.Vrgmft3 & vergimats > Methods.ayar.Vrgmft3)
                         {
-                            gelvergisi = (((MaasHesaplama.Models.Methods.ayar.Vrgmft3 - matrah) * 0.27M) +
-                                          ((ssKesinti - (MaasHesaplama.Models.Methods.ayar.Vrgmft3 - matrah)) * 0.35M));
+                            gelvergisi = (((Methods.ayar.Vrgmft3 - matrah) * 0.27M) +
+                                          ((ssKesinti - (Methods.ayar.Vrgmft3 - matrah)) * 0.35M));
                         }
-                        else if (matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft4 && vergimats <= MaasHesaplama.Models.Methods.ayar.Vrgmft4)
+                        else if (matrah <= Methods.ayar.Vrgmft4 && vergimats <= Methods.ayar.Vrgmft4)
                         {
                             gelvergisi = ssKesinti * 0.35M;
                         }
-                        else if (matrah <= MaasHesaplama.Models.Methods.ayar.Vrgmft4 & vergimats > MaasHesaplama.Models.Methods.ayar.Vrgmft4)
+                        else if (matrah <= Methods.ayar.Vrgmft4 & vergimats > Methods.ayar.Vrgmft4)
                         {
-                            gelvergisi = (((MaasHesaplama.Models.Methods.ayar.Vrgmft4 - matrah) * 0.35M) +
-                                          ((ssKesinti - (MaasHesaplama.Models.Methods.ayar.Vrgmft4 - matrah)) * 0.40M));
+                            gelvergisi = (((Methods.ayar.Vrgmft4 - matrah) * 0.35M) +
+                                          ((ssKesinti - (Methods.ayar.Vrgmft4 - matrah)) * 0.40M));
                         }
-                        else if (matrah > MaasHesaplama.Models.Methods.ayar.Vrgmft4)
+                        else if (matrah > Methods.ayar.Vrgmft4)
                         {
                             gelvergisi = ssKesinti * 0.40M;
                         }

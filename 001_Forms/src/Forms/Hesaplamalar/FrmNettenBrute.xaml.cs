@@ -24,13 +24,13 @@ namespace MaasHesaplama.Forms.Hesaplamalar
         {
 
         }
-        private class MyAlgorithm : IGoalSeekAlgorithm
+        private class NetUcretHesabi : IGoalSeekAlgorithm
         {
             private readonly decimal netucret;
             private readonly decimal brutucret;
             private readonly decimal matrah;
 
-            public MyAlgorithm(decimal netucret, decimal brutucret, decimal matrah)
+            public NetUcretHesabi(decimal netucret, decimal brutucret, decimal matrah)
             {
                 this.brutucret = brutucret;
                 this.netucret = netucret;
@@ -71,10 +71,10 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
         private decimal? BrutUcretDondur(decimal netUcret, decimal brutUcret, decimal matrah)
         {
-            var goalSeek = new GoalSeek(new MyAlgorithm(netUcret, brutUcret, matrah));
+            var goalSeek = new GoalSeek(new NetUcretHesabi(netUcret, brutUcret, matrah));
             var result = goalSeek.SeekResult(netUcret);
 
-            return (result.InputVariable);
+            return result.InputVariable;
         }
 
         private void BruttenNete(object sender, EventArgs e)

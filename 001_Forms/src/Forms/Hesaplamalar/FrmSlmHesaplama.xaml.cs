@@ -37,14 +37,14 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             Methods.slmHesap.NormalCalisma = Methods.slmHesap.Yevmiye * Methods.slmHesap.CalismaGun;
 
-            var isGuclulugu = Methods.slmHesap.IsGucluluguGun / gun * Methods.slmHesap.CalismaGun;
+            var isGuclugu = Methods.slmHesap.IsGucluluguGun / gun * Methods.slmHesap.CalismaGun;
 
             var sosyalYrdm = Methods.slmHesap.SosyalYrd / gun * Methods.slmHesap.CalismaGun;
 
             var yipranmaPrimi = Methods.slmHesap.YipranmaPr / gun * Methods.slmHesap.CalismaGun;
 
             var kidemYili = Methods.slmHesap.KidemYili * Methods.ayar.SlmKidem;
-            Methods.slmHesap.SosyalYardimlar = isGuclulugu + sosyalYrdm + yipranmaPrimi + kidemYili;
+            Methods.slmHesap.SosyalYardimlar = isGuclugu + sosyalYrdm + yipranmaPrimi + kidemYili;
 
             Methods.slmHesap.FazlaMesaiSonuc = (Methods.slmHesap.Yevmiye / 7.5m * 1.5m) * Methods.slmHesap.FazlaMesai;
             Methods.slmHesap.HaftasonuSonuc = Methods.slmHesap.Yevmiye * 1.5m * Methods.slmHesap.HaftaSonuGun;
@@ -54,17 +54,17 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             Methods.slmHesap.SskSahis = Methods.slmHesap.BrutToplam * 0.14m;
             Methods.slmHesap.IssizlikSahis = Methods.slmHesap.BrutToplam * 0.01m;
-            decimal damgaKesinti=0;
+            decimal damgaMuafiyet=0;
             if (Methods.slmHesap.CalismaGun> 0)
             {
-                damgaKesinti = Methods.ayar.damgamuafiyet;
+                damgaMuafiyet = Methods.ayar.damgamuafiyet;
             }
-            Methods.slmHesap.DamgaVergisi = Methods.slmHesap.BrutToplam * 0.00759m - damgaKesinti;
+            Methods.slmHesap.DamgaVergisi = Methods.slmHesap.BrutToplam * 0.00759m - damgaMuafiyet;
 
-            decimal gvmuaf = 0;
+            decimal sendikaAidat = 0;
             if (Methods.slmHesap.CalismaGun > 0)
             {
-                gvmuaf = Methods.slmHesap.Yevmiye * 0.75m;
+                sendikaAidat = Methods.slmHesap.Yevmiye * 0.75m;
             }
 
 
@@ -139,7 +139,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                 }
             }
 
-			decimal VergiMatrahi = Methods.slmHesap.BrutToplam - (Methods.slmHesap.SskSahis + Methods.slmHesap.IssizlikSahis + gvmuaf);
+			decimal VergiMatrahi = Methods.slmHesap.BrutToplam - (Methods.slmHesap.SskSahis + Methods.slmHesap.IssizlikSahis + sendikaAidat);
 			decimal araSonuc = VergiMatrahi + Methods.slmHesap.VergiMatrahi;
 
 
@@ -219,7 +219,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 				Methods.slmHesap.GelirVergisi = 0;
 			}
 
-			decimal Tkesintiler = Methods.slmHesap.SskSahis + Methods.slmHesap.IssizlikSahis + gvmuaf + Methods.slmHesap.DamgaVergisi + GelirVergisi;
+			decimal Tkesintiler = Methods.slmHesap.SskSahis + Methods.slmHesap.IssizlikSahis + sendikaAidat + Methods.slmHesap.DamgaVergisi + GelirVergisi;
 
             Methods.slmHesap.Net = Methods.slmHesap.BrutToplam - Tkesintiler;
 
