@@ -19,22 +19,17 @@ namespace MaasHesaplama.Forms.Anket
         {
             base.OnAppearing();
 
-            var secenak_istatistik = new Models.AnketSoruSecenekTbl()
+            listCevaplar.ItemsSource = await Models.Methods.SecenekliIsaretlenmeYuzdeleri(new Models.AnketSoruSecenekTbl()
             {
                 AnketSoruID = this.gelen_soru_id
-            };
-
-            List<Models.AnketSoruSecenekTbl> secenek_istatistikleri = await Models.Methods.SecenekliIsaretlenmeYuzdeleri(secenak_istatistik);
-
-            listCevaplar.ItemsSource = secenek_istatistikleri;
+            });
         }
 
         private async void KullanicilariniGoster(object sender, EventArgs e)
         {
-            var g = sender as Grid;
             await Navigation.PushAsync(new FrmAnketSecenekliCevapKullanicilari()
             {
-                secilen_secenek_id = int.Parse(g.ClassId)
+                secilen_secenek_id = int.Parse((sender as Grid).ClassId)
             });
         }
 

@@ -19,7 +19,7 @@ namespace MaasHesaplama.Forms.Anket
 		{
 			base.OnAppearing();
 			BindingContext = Methods.anketSoruTbl;
-			CevapSayisi.IsVisible = checkBox.IsChecked == true ? true : false;
+			CevapSayisi.IsVisible = checkBox.IsChecked == true;
 			SoruSirasi();
 		}
 
@@ -48,7 +48,7 @@ namespace MaasHesaplama.Forms.Anket
 
 		void CheckBox_OnStateChanged(Object sender, Syncfusion.XForms.Buttons.StateChangedEventArgs e)
 		{
-			CevapSayisi.IsVisible = checkBox.IsChecked == true ? true : false;
+			CevapSayisi.IsVisible = checkBox.IsChecked == true;
 			if (checkBox.IsChecked == true)
 			{
 				

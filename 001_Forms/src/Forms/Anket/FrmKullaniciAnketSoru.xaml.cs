@@ -26,14 +26,12 @@ namespace MaasHesaplama.Forms.Anket
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            var liste = await Methods.AnketSoruCevapListesi(new AnketSoruCevap()
+            liste = await Methods.AnketSoruCevapListesi(new AnketSoruCevap()
             {
                 ID = Methods.secilenId
             });
 
-            this.liste = liste;
-
-            foreach (var item in this.liste)
+            foreach (var item in liste)
                 item.CevaplayanKullaniciID = Methods.girisYapanKisi.ID;
 
             anketToplamSoruSayisi =

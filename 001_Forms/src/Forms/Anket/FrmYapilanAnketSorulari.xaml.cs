@@ -19,22 +19,19 @@ namespace MaasHesaplama.Forms.Anket
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            var veri = await Methods.AnketSorulari(new AnketSoruTbl { AnketID = anketId });
-            liste = veri;
+            liste = await Methods.AnketSorulari(new AnketSoruTbl { AnketID = anketId });
             listSecenekli.ItemsSource = liste.Where(x => x.SecenekliSoru == true);
             listSeceneksiz.ItemsSource = liste.Where(x => x.SecenekliSoru == false);
         }
 
         private async void SeceneksizCevaplar(object sender, EventArgs e)
         {
-            var t = sender as Grid;
-            await Navigation.PushAsync(new FrmAnketSeceneksizSoruCevap() { soru_id = int.Parse(t.ClassId) });
+            await Navigation.PushAsync(new FrmAnketSeceneksizSoruCevap() { soru_id = int.Parse((sender as Grid).ClassId) });
         }
 
         private async void SecenekliCevaplar(object sender, EventArgs e)
         {
-            var t = sender as Grid;
-            await Navigation.PushAsync(new FrmAnketSecenekliSoruCevap() { gelen_soru_id = int.Parse(t.ClassId) });
+            await Navigation.PushAsync(new FrmAnketSecenekliSoruCevap() { gelen_soru_id = int.Parse((sender as Grid).ClassId) });
         }
 
         private async void Geri(object sender, EventArgs e)

@@ -67,8 +67,7 @@ namespace MaasHesaplama.Forms.Anket
 
         async void AnketSecim_Click(object sender, EventArgs e)
         {
-            var select = sender as Grid;
-            await Navigation.PushAsync(new FrmYapilanAnketSorulari(){anketId = int.Parse(select.ClassId)});
+            await Navigation.PushAsync(new FrmYapilanAnketSorulari(){anketId = int.Parse((sender as Grid).ClassId)});
         }
 
         async void Geri(object sender, System.EventArgs e)

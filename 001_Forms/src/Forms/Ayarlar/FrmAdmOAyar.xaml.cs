@@ -16,13 +16,12 @@ namespace MaasHesaplama.Forms.Ayarlar
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            AyarTbl method = await Methods.Ayar();
-            this.BindingContext = method;
+            this.BindingContext = await Methods.Ayar();
         }
 
         private async void Kaydet_Click(object sender, EventArgs e)
         {
-            if((await Methods.AyarGuncelle((AyarTbl)this.BindingContext)))
+            if(await Methods.AyarGuncelle((AyarTbl)this.BindingContext))
             {
                 Methods.BasariliMesaji("Ayarlar güncellendi");
             }

@@ -17,16 +17,12 @@ namespace MaasHesaplama.Forms.Ayarlar
         {
             base.OnAppearing();
 
-          AyarTbl ayarTbl= await Methods.Ayar();      
-         this.BindingContext = ayarTbl;
+            this.BindingContext = await Methods.Ayar();
         }
 
         private async void Kaydet_Click(object sender, EventArgs e)
         {
-            bool islem = await Methods.AyarGuncelle((AyarTbl)BindingContext);
-          
-           
-            if(islem == true)
+            if(await Methods.AyarGuncelle((AyarTbl)BindingContext))
             {
                 Methods.BasariliMesaji("Ayarlar güncellendi");
             }

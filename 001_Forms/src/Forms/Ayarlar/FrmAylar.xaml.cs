@@ -17,14 +17,12 @@ namespace MaasHesaplama.Forms.Ayarlar
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            var gelenveri = await Methods.Ayar();
-            BindingContext = gelenveri;
+            BindingContext = await Methods.Ayar();
         }
 
         private async void Kaydet_Click(object sender, EventArgs e)
         {
-           var sonuc =await Methods.AyarGuncelle(BindingContext as AyarTbl);
-            if (sonuc)
+            if (await Methods.AyarGuncelle(BindingContext as AyarTbl))
             {
                 Methods.BasariliMesaji("Ayarlar güncellendi");
             }

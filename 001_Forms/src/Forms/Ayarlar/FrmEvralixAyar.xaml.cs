@@ -17,8 +17,7 @@ namespace MaasHesaplama.Forms.Ayarlar
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            AyarTbl ayarlar = await Methods.Ayar();
-            this.BindingContext = ayarlar;
+            this.BindingContext = await Methods.Ayar();
         }
 
         private async void Kaydet_Click(object sender, EventArgs e)

@@ -15,8 +15,7 @@ namespace MaasHesaplama.Forms.Ayarlar
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            var listAyar = await Methods.Ayar();
-            BindingContext = listAyar;
+            BindingContext = await Methods.Ayar();
         }
         private async void Kaydet_Click(object sender, EventArgs e)
         {

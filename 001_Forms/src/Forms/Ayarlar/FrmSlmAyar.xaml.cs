@@ -17,15 +17,12 @@ namespace MaasHesaplama.Forms.Ayarlar
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            AyarTbl Ayarlar = await Methods.Ayar();
-            this.BindingContext = Ayarlar;
+            this.BindingContext = await Methods.Ayar();
         }
 
         private async void Kaydet_Click(object sender, EventArgs e)
         {
-            bool Guncelle = await Methods.AyarGuncelle((AyarTbl)BindingContext);
-
-            if (Guncelle == true)
+            if (await Methods.AyarGuncelle((AyarTbl)BindingContext))
             {
                 Methods.BasariliMesaji("Ayarlar güncellendi");
             }

@@ -24,8 +24,7 @@ namespace MaasHesaplama.Forms.Menu
 
         private void Ara_Click(object sender, EventArgs e)
         {
-            var b = sender as Label;
-            PlacePhoneCall(b.ClassId);
+            PlacePhoneCall((sender as Label).ClassId);
 
         }
 
@@ -43,9 +42,7 @@ namespace MaasHesaplama.Forms.Menu
 
         private async void Menuler(object sender, EventArgs e)
         {
-            var a = sender as Grid;
-
-            switch (a.ClassId)
+            switch ((sender as Grid).ClassId)
             {
                 case "1":
                     await Navigation.PushAsync(new FrmMaasHesaplama());

@@ -15,7 +15,7 @@ namespace MaasHesaplama.Forms.Menu
             BindingContext = new KisiTbl();
         }
 
-        // Göürş önerici gönder
+        // Görüş öneri gönder
         async void GorusOneriGonder_Click(System.Object sender, System.EventArgs e)
         {
             if (await Methods.GorusOneriGonder((KisiTbl)BindingContext))

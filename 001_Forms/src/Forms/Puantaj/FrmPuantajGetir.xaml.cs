@@ -31,8 +31,7 @@ namespace MaasHesaplama.Forms.Puantaj
             listView.Columns.Add(new Syncfusion.SfDataGrid.XForms.GridSwitchColumn { HeaderText = "Hafta Sonu", MappingName = "HaftaSonu" });
             listView.Columns.Add(new Syncfusion.SfDataGrid.XForms.GridTextColumn { HeaderText = "Gidiş Saati", MappingName = "GidisSaati" });
             listView.Columns.Add(new Syncfusion.SfDataGrid.XForms.GridTextColumn { HeaderText = "Dönüş Saati", MappingName = "DonusSaati" });
-            var getir = await Methods.PuantajGetir(new PuantajTbl() { KullaniciID = Methods.girisYapanKisi.ID });
-            liste = getir;
+            liste = await Methods.PuantajGetir(new PuantajTbl() { KullaniciID = Methods.girisYapanKisi.ID });
             Listele(cmbAy.SelectedIndex + 1);
         }
         void Listele(int ay)

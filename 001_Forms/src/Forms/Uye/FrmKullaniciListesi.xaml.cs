@@ -22,9 +22,7 @@ namespace MaasHesaplama.Forms.Uye
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            List<KisiTbl> firebase = await Methods.Kullanicilar(new KisiTbl());
-
-            liste = firebase.ToObservableCollection();
+            liste = (await Methods.Kullanicilar(new KisiTbl())).ToObservableCollection();
 
             foreach (var item in liste)
             {
