@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MaasHesaplama.Tests
 {
-    /// <summary>Jobs 15-18: surveys.</summary>
+    /// <summary>Surveys.</summary>
     public class AnketTestleri
     {
         static AnketTbl Anket(int kurumId, int dakika = 60)
@@ -40,7 +40,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is15_AnketOlustur_KurumSureSerbestVeSecenekliSorularKaydedilir()
+        public void AnketOlustur_KurumSureSerbestVeSecenekliSorularKaydedilir()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1, yetkili: true)).Dokun("Anket Hazırla").Dokun("Anket Oluştur")
                 .Sec("Ankete Katılacak Kurumu Seçiniz", 3).Yaz("Anketin Görünme Süresi (dakika)", "90").Dokun("Soru Hazırla")
@@ -58,7 +58,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is15_AnketOlustur_KurumVeSureOlmadanSorularaGecilmez()
+        public void AnketOlustur_KurumVeSureOlmadanSorularaGecilmez()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1, yetkili: true)).Dokun("Anket Hazırla").Dokun("Anket Oluştur")
                 .Yaz("Anketin Görünme Süresi (dakika)", "30").Dokun("Soru Hazırla");
@@ -69,7 +69,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is16_AnketListesi_ListelenirVeSilinirYenilenenListeKurumAdliVeYenisiUstte()
+        public void AnketListesi_ListelenirVeSilinirYenilenenListeKurumAdliVeYenisiUstte()
         {
             var selneno = Anket(1);
             var gdz = Anket(4);
@@ -86,7 +86,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is17_KullaniciAnketi_KurumunaVeHepsineAcikAnketleriSoruSoruCevaplar()
+        public void KullaniciAnketi_KurumunaVeHepsineAcikAnketleriSoruSoruCevaplar()
         {
             var kurumun = Anket(4);
             var hepsinin = Anket(7);
@@ -110,7 +110,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is18_AnketSonuclari_SerbestCevaplarYuzdelerVeSecenKullanicilarSuzulur()
+        public void AnketSonuclari_SerbestCevaplarYuzdelerVeSecenKullanicilarSuzulur()
         {
             var anket = Anket(7);
             Cevapla(anket, Ortam.Kullanici(1, adSoyad: "Ali Kaya"), "Çok iyi", "Evet");

@@ -4,11 +4,11 @@ using Xunit;
 
 namespace MaasHesaplama.Tests
 {
-    /// <summary>Jobs 19-24: partner places, notifications, about, feedback, settings and the user list.</summary>
+    /// <summary>Partner places, notifications, about, feedback, settings and the user list.</summary>
     public class DigerTestleri
     {
         [Fact]
-        public void Is19_AnlasmaliYer_YoneticiEklerIleGoreListelenirSiteAcilirAranirSilinir()
+        public void AnlasmaliYer_YoneticiEklerIleGoreListelenirSiteAcilirAranirSilinir()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1, yetkili: true)).Dokun("Anlaşmalı Yer Ekle").Dokun("Anlaşmalı Yer Ekle")
                 .Yaz("İş Yeri Adı", "Kitap Evi").Yaz("İş Yeri Web", "kitapevi.example").Yaz("İş Yeri İletişim", "02580001122")
@@ -39,7 +39,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is20_Bildirimler_AcilanBildirimSaklanirYenisiUstteListelenir()
+        public void Bildirimler_AcilanBildirimSaklanirYenisiUstteListelenir()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1))
                 .Komut("notify Genel Kurul|Cuma 18:00|https://sendika.example/kurul").Komut("notify Zam|Yeni zam oranları|");
@@ -50,7 +50,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is21_Hakkimizda_WebSayfasiGosterilir()
+        public void Hakkimizda_WebSayfasiGosterilir()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1)).Dokun("Hakkımızda");
             Assert.Equal("FrmHakkimizda", cihaz.Sayfa);
@@ -58,7 +58,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is22_GorusOneri_Gonderilir()
+        public void GorusOneri_Gonderilir()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1)).Dokun("Görüş ve Öneri")
                 .Yaz("Ad Soyad", "Ali Kaya").Yaz("Telefon", "5551234567").Yaz("Görüş veya Önerinizi yazınız", "Servis saatleri").Dokun("Gönder");
@@ -67,7 +67,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is23_Ayarlar_HerKurumunVeAylarinAyarlariYuklenirKaydedilir()
+        public void Ayarlar_HerKurumunVeAylarinAyarlariYuklenirKaydedilir()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1, yetkili: true)).Dokun("Ayarlar");
             var sayfalar = new[] { ("SELNENO", "evralixHzt"), ("ADM-Ö", "admoSeyyarGorev"), ("ADM-S", "admsBktz"), ("GDZ", "gdzIsGuclugu"), ("SLM-BİRLİĞİ", "slmYpr"), ("AYLAR VE GENEL AYARLAR", "Slm Kıdem") };
@@ -84,7 +84,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is24_KisiListesi_SuzulurGuncellenirSilinirKendisiSilinmez()
+        public void KisiListesi_SuzulurGuncellenirSilinirKendisiSilinmez()
         {
             var yonetici = Ortam.Kullanici(1, yetkili: true, adSoyad: "Yönetici Bey");
             var uye = Ortam.Kullanici(2, adSoyad: "Zeynep Deniz");

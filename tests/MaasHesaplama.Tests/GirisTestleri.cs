@@ -4,11 +4,11 @@ using Xunit;
 
 namespace MaasHesaplama.Tests
 {
-    /// <summary>Jobs 1-5 and 25: the start, registration, sign-in, the code sent again, the main menu, deleting one's account.</summary>
+    /// <summary>The start, registration, sign-in, the code sent again, the main menu, deleting one's account.</summary>
     public class GirisTestleri
     {
         [Fact]
-        public void Is01_Acilis_KayitliKullaniciAnasayfayaGecerRoluSunucudanYenilenir()
+        public void Acilis_KayitliKullaniciAnasayfayaGecerRoluSunucudanYenilenir()
         {
             var yonetici = Ortam.Kullanici(1, yetkili: true);
             yonetici.Yetkili = false;
@@ -20,7 +20,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is02_KayitOl_KurumAdTelefonEpostaDogumTarihiKaydedilirKodSmsIleGider()
+        public void KayitOl_KurumAdTelefonEpostaDogumTarihiKaydedilirKodSmsIleGider()
         {
             var telefon = Ortam.YeniTelefon();
             var cihaz = Ortam.Baslat().Dokun("Kayıt Ol");
@@ -35,7 +35,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is02_KayitOl_BosTelefonKurumsuzVeKayitliTelefonReddedilir()
+        public void KayitOl_BosTelefonKurumsuzVeKayitliTelefonReddedilir()
         {
             var kayitli = Ortam.Kullanici(1);
             var cihaz = Ortam.Baslat().Dokun("Kayıt Ol").Dokun("Kayıt Ol");
@@ -48,7 +48,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is03_GirisYap_TelefonVeKodIleAnasayfayaGecerVeKullaniciSaklanir()
+        public void GirisYap_TelefonVeKodIleAnasayfayaGecerVeKullaniciSaklanir()
         {
             var kisi = Ortam.Kullanici(2);
             var cihaz = Ortam.Baslat();
@@ -58,7 +58,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is03_GirisYap_BosAlanVeYanlisKodReddedilir()
+        public void GirisYap_BosAlanVeYanlisKodReddedilir()
         {
             var kisi = Ortam.Kullanici(2);
             var cihaz = Ortam.Baslat().Yaz("Telefon", kisi.Telefon).Dokun("Giriş Yap");
@@ -70,7 +70,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is04_KoduTekrarGonder_YeniKodSmsIleGelirBilinmeyenTelefonReddedilir()
+        public void KoduTekrarGonder_YeniKodSmsIleGelirBilinmeyenTelefonReddedilir()
         {
             var kisi = Ortam.Kullanici(3);
             var cihaz = Ortam.Baslat().Yaz("Telefon", kisi.Telefon).Dokun("Kodu Tekrar Gönder");
@@ -83,7 +83,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is05_Anasayfa_MenuRoleGoreTelefonNumarasiAranir()
+        public void Anasayfa_MenuRoleGoreTelefonNumarasiAranir()
         {
             var cihaz = Ortam.Baslat(Ortam.Kullanici(1));
             Assert.Equal(8, cihaz.Ekran.Split('\n').Count(l => l.StartsWith("  - öğe")));
@@ -98,7 +98,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is25_HesabiSil_OnaydanSonraSilinirVeGiriseDoner()
+        public void HesabiSil_OnaydanSonraSilinirVeGiriseDoner()
         {
             var kisi = Ortam.Kullanici(5);
             var cihaz = Ortam.Baslat(kisi).Dokun("Hesabı Sil").Cevapla(false);

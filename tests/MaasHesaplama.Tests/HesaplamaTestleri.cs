@@ -4,13 +4,13 @@ using Xunit;
 
 namespace MaasHesaplama.Tests
 {
-    /// <summary>Jobs 6-12: the salary menu and each institution's salary, gross to net and net to gross.</summary>
+    /// <summary>The salary menu and each institution's salary, gross to net and net to gross.</summary>
     public class HesaplamaTestleri
     {
         static Cihaz Hesaplamalar(int kurumNo, bool yetkili = false) => Ortam.Baslat(Ortam.Kullanici(kurumNo, yetkili)).Dokun("Maaş Hesaplama");
 
         [Fact]
-        public void Is06_MaasMenusu_KullaniciKendiKurumunuYoneticiHepsiniGorur()
+        public void MaasMenusu_KullaniciKendiKurumunuYoneticiHepsiniGorur()
         {
             var cihaz = Hesaplamalar(4);
             Assert.Contains("\"GDZ\"", cihaz.Ekran);
@@ -31,7 +31,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is07_Evralix_AySecilipHesaplaninceSonucGelir()
+        public void Evralix_AySecilipHesaplaninceSonucGelir()
         {
             var cihaz = Evralix(muafiyet: true);
             Assert.Equal(2000m, Methods.hesap.Yevmiye);
@@ -49,7 +49,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is07_Evralix_AySecilmedenHesaplanmaz()
+        public void Evralix_AySecilmedenHesaplanmaz()
         {
             var cihaz = Hesaplamalar(1).Dokun("SELNENO").Yaz("Yevmiye", "2000").Dokun("Hesapla");
             Assert.Contains("Hesaplama yapılması için ay seçiniz.", cihaz.Cikti);
@@ -57,7 +57,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is07_Evralix_VergiMuafiyetiAyinTutariKadarGelirVergisiniDusurur()
+        public void Evralix_VergiMuafiyetiAyinTutariKadarGelirVergisiniDusurur()
         {
             var muafiyetsiz = Evralix(muafiyet: false).Sayi("Gelir Vergisi");
             var muafiyetli = Evralix(muafiyet: true).Sayi("Gelir Vergisi");
@@ -68,7 +68,7 @@ namespace MaasHesaplama.Tests
         [InlineData(2, "ADM-Ö", "FrmAdmSonuc", 3)]
         [InlineData(3, "ADM-S", "FrmAdmSonuc", 3)]
         [InlineData(4, "GDZ", "FrmGdzSonuc", 4)]
-        public void Is08_09_10_AdmVeGdz_HesaplaninceSonucGelir(int kurumNo, string kurum, string sonucSayfasi, int ay)
+        public void AdmVeGdz_HesaplaninceSonucGelir(int kurumNo, string kurum, string sonucSayfasi, int ay)
         {
             var cihaz = Hesaplamalar(kurumNo).Dokun(kurum).Sec("Hesaplama ayı seçiniz", ay)
                 .Yaz("Yevmiye", "600").Yaz("Çalışma Gün", "22").Yaz("Ödenmeyen Rapor Gün", "1").Dokun("Hesapla");
@@ -81,7 +81,7 @@ namespace MaasHesaplama.Tests
         [Theory]
         [InlineData(3, "ADM-S", "İş Güç. 1-2-3", "İş Güçlüğü.")]
         [InlineData(4, "GDZ", "Bölge Tazminatı 1-2-3", "Bölge Tazmt.")]
-        public void Is09_10_AdmSVeGdz_IkinciHesaplamaOncekininTutarlariniTasimazVardiyaOranla(int kurumNo, string kurum, string secim, string tutar)
+        public void AdmSVeGdz_IkinciHesaplamaOncekininTutarlariniTasimazVardiyaOranla(int kurumNo, string kurum, string secim, string tutar)
         {
             var cihaz = Hesaplamalar(kurumNo).Dokun(kurum).Sec("Hesaplama ayı seçiniz", 3).Yaz("Yevmiye", "600").Yaz("Çalışma Gün", "22")
                 .Yaz("İş Güç. Gün", "5").Yaz("Vardiya 2'li", "10").Yaz(secim, "1").Dokun("Hesapla");
@@ -92,7 +92,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is11_Slm_HesaplaninceSonucGelir()
+        public void Slm_HesaplaninceSonucGelir()
         {
             var cihaz = Hesaplamalar(5).Dokun("SLM BİRLİĞİ").Sec("Hesaplama ayı seçiniz", 0)
                 .Yaz("Yevmiye", "600").Yaz("Gün Sayısı", "22").Dokun("Hesapla");
@@ -101,7 +101,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is12_BruttenNete_VergiKesilirBulunanNetTekrarBruteCevrilinceAyniBrutGelir()
+        public void BruttenNete_VergiKesilirBulunanNetTekrarBruteCevrilinceAyniBrutGelir()
         {
             var cihaz = Hesaplamalar(1).Dokun("NETTEN BRÜTE").Yaz("Brüt Ücret", "34970.14").Dokun("Brütten Nete Hesaplama");
             var net = cihaz.Sayi("Hesaplanan Ücret");

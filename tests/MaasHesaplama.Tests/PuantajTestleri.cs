@@ -5,11 +5,11 @@ using Xunit;
 
 namespace MaasHesaplama.Tests
 {
-    /// <summary>Jobs 13 and 14: the timesheet.</summary>
+    /// <summary>The timesheet.</summary>
     public class PuantajTestleri
     {
         [Fact]
-        public void Is13_PuantajKaydi_KayitliGunSorulurHayirKaydiDegistirmez()
+        public void PuantajKaydi_KayitliGunSorulurHayirKaydiDegistirmez()
         {
             var kisi = Ortam.Kullanici(1);
             var cihaz = Ortam.Baslat(kisi).Dokun("Puantaj").Dokun("Puantaj", 1);
@@ -26,7 +26,7 @@ namespace MaasHesaplama.Tests
         }
 
         [Fact]
-        public void Is14_PuantajListesi_AyinToplamlariListedenAcilanGunGuncellenirVeSilinirYeniGunBosAcilir()
+        public void PuantajListesi_AyinToplamlariListedenAcilanGunGuncellenirVeSilinirYeniGunBosAcilir()
         {
             var kisi = Ortam.Kullanici(1);
             var gecenAy = DateTime.Now.AddMonths(-1);

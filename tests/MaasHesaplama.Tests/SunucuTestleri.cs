@@ -7,7 +7,7 @@ using Xunit;
 
 namespace MaasHesaplama.Tests
 {
-    /// <summary>Rules of the server stand-in that the jobs rest on, through Methods; and every page loading.</summary>
+    /// <summary>Rules of the server stand-in that the pages rest on, through Methods; and every page loading.</summary>
     public class SunucuTestleri
     {
         [Fact]
