@@ -78,6 +78,10 @@ namespace MaasHesaplama.Forms
                         Methods.girisYapanKisi.Telefon = kullanici.Telefon;
                         await Navigation.PopAsync();
                     }
+                    else
+                    {
+                        Methods.HataMesaji("Kayıt kodu gönderilemedi. Giriş ekranından kodu tekrar isteyiniz.");
+                    }
                 }
                 else
                 {

@@ -47,6 +47,8 @@ namespace MaasHesaplama.Models
 
         private static LocalDatabase database;
 
+        private static readonly HttpClient istemci = new HttpClient();
+
         public static HesapTbl hesap = new HesapTbl();
 
         public static AdmHesapTbl admHesapOncesi = new AdmHesapTbl();
@@ -72,7 +74,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "KullaniciKayit/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -93,7 +95,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "KullaniciTelefonKontrol/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -103,18 +105,20 @@ namespace MaasHesaplama.Models
             }
             catch
             {
+                sonuc = true;
+                HataMesaji("Sunucuya bağlanılamadı.");
             }
             return sonuc;
         }
 
         public static async Task<KisiTbl> KullaniciGetir(KisiTbl veri)
         {
-            KisiTbl sonuc = new KisiTbl();
+            KisiTbl sonuc = null;
             try
             {
                 string uri = url + "KullaniciGetir/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -135,7 +139,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "KullaniciTelefonSifreKontrol/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -145,6 +149,7 @@ namespace MaasHesaplama.Models
             }
             catch
             {
+                HataMesaji("Sunucuya bağlanılamadı.");
             }
             return sonuc;
         }
@@ -155,7 +160,7 @@ namespace MaasHesaplama.Models
             try
             {
                 string uri = url + "Ayarlar/";
-                HttpResponseMessage response = await new HttpClient().GetAsync(uri);
+                HttpResponseMessage response = await istemci.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
                     string result = response.Content.ReadAsStringAsync().Result;
@@ -164,6 +169,7 @@ namespace MaasHesaplama.Models
             }
             catch
             {
+                HataMesaji("Sunucuya bağlanılamadı.");
             }
             return ayarlar;
         }
@@ -175,7 +181,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "PuantajKayit/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -196,7 +202,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "PuantajGetir/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -217,7 +223,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "GorusOneriGonder/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -238,7 +244,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnketSoruKayit/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -259,7 +265,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnketKayit/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -279,7 +285,7 @@ namespace MaasHesaplama.Models
             try
             {
                 string uri = url + "AnketListesi/";
-                HttpResponseMessage response = await new HttpClient().GetAsync(uri);
+                HttpResponseMessage response = await istemci.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
                     string result = response.Content.ReadAsStringAsync().Result;
@@ -299,7 +305,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnketSoruCevapListesi/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -320,7 +326,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnketSoruCevapKullanici/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -341,7 +347,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "CebeKodGonder/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -362,7 +368,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "KullaniciyaGoreAnketListesi/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -383,7 +389,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "PuantajVarmi/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -393,6 +399,8 @@ namespace MaasHesaplama.Models
             }
             catch
             {
+                sonuc = true;
+                HataMesaji("Sunucuya bağlanılamadı.");
             }
             return sonuc;
         }
@@ -404,7 +412,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "PuantajSil/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -425,7 +433,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AyarGuncelle/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -446,7 +454,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "BildirimKayit/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -466,7 +474,7 @@ namespace MaasHesaplama.Models
             try
             {
                 string uri = url + "BildirimListesi/";
-                HttpResponseMessage response = await new HttpClient().GetAsync(uri);
+                HttpResponseMessage response = await istemci.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
                     string result = response.Content.ReadAsStringAsync().Result;
@@ -486,7 +494,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnlasmaliYerKayit/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -506,7 +514,7 @@ namespace MaasHesaplama.Models
             try
             {
                 string uri = url + "AnlasmaliYerListesi/";
-                HttpResponseMessage response = await new HttpClient().GetAsync(uri);
+                HttpResponseMessage response = await istemci.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
                     string result = response.Content.ReadAsStringAsync().Result;
@@ -526,7 +534,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnlasmaliYerGetir/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -547,7 +555,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnlasmaliYerSil/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -589,7 +597,7 @@ namespace MaasHesaplama.Models
             try
             {
                 string uri = url + "YapilanAnketler/";
-                HttpResponseMessage response = await new HttpClient().GetAsync(uri);
+                HttpResponseMessage response = await istemci.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
                     string result = response.Content.ReadAsStringAsync().Result;
@@ -609,7 +617,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnketSorulari/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -630,7 +638,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "AnketSil/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -651,7 +659,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "SoruyaGoreKullaniciCevaplari/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -672,7 +680,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "SecenekliIsaretlenmeYuzdeleri/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -693,7 +701,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "SecenekliKullanicilar/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -714,7 +722,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "Kullanicilar/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -735,7 +743,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "KullaniciGetirID/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -756,7 +764,7 @@ namespace MaasHesaplama.Models
             {
                 string uri = url + "KisiSil/";
                 StringContent content = new StringContent(JsonConvert.SerializeObject(veri), Encoding.UTF8, "application/json");
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = istemci;
                 HttpResponseMessage response = await httpClient.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -776,7 +784,7 @@ namespace MaasHesaplama.Models
             try
             {
                 string uri = url + "DogumTarihiGoster/";
-                HttpResponseMessage response = await new HttpClient().GetAsync(uri);
+                HttpResponseMessage response = await istemci.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
                     string result = response.Content.ReadAsStringAsync().Result;

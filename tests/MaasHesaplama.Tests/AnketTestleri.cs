@@ -101,7 +101,7 @@ namespace MaasHesaplama.Tests
 
             cihaz.Dokun(kurumun.ID.ToString());
             Assert.Equal("1 / 2", cihaz.Deger("Soru Sırası"));
-            cihaz.Yaz("Cevapbınızı Giriniz", "Yeterli").Dokun("Sonraki Soru").Dokun("Hayır").Dokun("Sonraki Soru");
+            cihaz.Yaz("Cevapbınızı Giriniz", "Yeterli").Dokun("Sonraki Soru").Dokun("Hayır").Dokun("Anketi Tamamla");
             Assert.Contains("Sonuçlarınız gönderildi", cihaz.Cikti);
 
             var soruId = Methods.AnketSorulari(new AnketSoruTbl { AnketID = kurumun.ID }).Result.Single(s => s.SecenekliSoru == true).ID;

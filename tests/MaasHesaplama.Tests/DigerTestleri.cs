@@ -80,6 +80,8 @@ namespace MaasHesaplama.Tests
             }
             Assert.Equal(6, cihaz.Cikti.Split('\n').Count(l => l.Contains("Ayarlar güncellendi")));
             var ayar = Methods.Ayar().Result;
+            Ortam.Sunucusuz(() => cihaz.Dokun("SELNENO"));
+            Assert.Contains("Sunucuya bağlanılamadı.", cihaz.Cikti);
             Assert.Equal(kaydedilen, new[] { ayar.evralixHzt, ayar.admoSeyyarGorev, ayar.admsBktz, ayar.gdzIsGuclugu, ayar.slmYpr, ayar.SlmKidem });
         }
 

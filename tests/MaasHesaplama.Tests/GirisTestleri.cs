@@ -15,6 +15,8 @@ namespace MaasHesaplama.Tests
             var cihaz = Ortam.Baslat(yonetici);
             Assert.Equal("FrmAnasayfa", cihaz.Sayfa);
             Assert.Contains("\"Ayarlar\"", cihaz.Ekran);
+            yonetici.Yetkili = true;
+            Ortam.Sunucusuz(() => Assert.Contains("\"Ayarlar\"", Ortam.Baslat(yonetici).Ekran));
 
             Assert.Equal("FrmGiris", Ortam.Baslat().Sayfa);
         }
@@ -45,6 +47,8 @@ namespace MaasHesaplama.Tests
             cihaz.Sec("Kurum Seçiniz", 0).Yaz("Telefon", kayitli.Telefon).Dokun("Kayıt Ol");
             Assert.Contains("Bu telefon numarasına ait kayıt vardır.", cihaz.Cikti);
             Assert.Equal("FrmKayitOl", cihaz.Sayfa);
+            Ortam.Sunucusuz(() => cihaz.Yaz("Telefon", Ortam.YeniTelefon()).Dokun("Kayıt Ol"));
+            Assert.DoesNotContain("Tekrar deneyiniz.", cihaz.Cikti);
         }
 
         [Fact]
@@ -66,6 +70,8 @@ namespace MaasHesaplama.Tests
             cihaz.Yaz("Cebinize Gelen Kodu Giriniz", kisi.KayitKodu == "111111" ? "222222" : "111111").Dokun("Giriş Yap");
             Assert.Contains("Girdiğiniz bilgileri kontrol ediniz.", cihaz.Cikti);
             Assert.Equal("FrmGiris", cihaz.Sayfa);
+            Ortam.Sunucusuz(() => cihaz.Dokun("Giriş Yap"));
+            Assert.Contains("Sunucuya bağlanılamadı.", cihaz.Cikti);
             Assert.Empty(Methods.Database.GetKisiTblsAsync().Result);
         }
 

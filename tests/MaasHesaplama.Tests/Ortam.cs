@@ -60,6 +60,16 @@ namespace MaasHesaplama.Tests
                 return Regex.Matches(sunucuCiktisi.ToString(), "SMS " + telefon + ": (\\d+)").Select(m => m.Groups[1].Value).LastOrDefault();
         }
 
+        /// <summary>Runs the steps with the server out of reach, as on a phone without a connection.</summary>
+        public static void Sunucusuz(Action adimlar)
+        {
+            var adres = Methods.url;
+            Methods.url = "http://127.0.0.1:" + BosPort() + "/api/Mobil/";
+            Environment.SetEnvironmentVariable("MAASHESAPLAMA_API_URL", Methods.url);
+            try { adimlar(); }
+            finally { Methods.url = adres; Environment.SetEnvironmentVariable("MAASHESAPLAMA_API_URL", adres); }
+        }
+
         static int sayac;
 
         /// <summary>A phone number that no other test uses.</summary>

@@ -23,6 +23,9 @@ namespace MaasHesaplama.Tests
             cihaz.Cevapla(false);
             var kayit = Methods.PuantajGetir(new PuantajTbl { KullaniciID = kisi.ID }).Result.Single();
             Assert.Equal((8m, "Merkez"), (kayit.Mesai, kayit.CalistigiYer));
+
+            Ortam.Sunucusuz(() => cihaz.Dokun("KAYDET"));
+            Assert.Equal(2, cihaz.Cikti.Split('\n').Count(l => l.Contains("Bu puantaja ait kayıt vardır.")));
         }
 
         [Fact]
@@ -41,6 +44,7 @@ namespace MaasHesaplama.Tests
             Assert.Equal("FrmPuantaj", cihaz.Sayfa);
             cihaz.Yaz("Mesai Süresi", "9").Dokun("KAYDET").Cevapla(true);
             Assert.Contains("Güncelleme başarılı", cihaz.Cikti);
+            Assert.DoesNotContain("SİL", cihaz.Ekran);
             Assert.Equal(9m, Methods.PuantajGetir(new PuantajTbl { KullaniciID = kisi.ID }).Result.Single(p => p.CalistigiYer == "Merkez").Mesai);
 
             cihaz.Komut("back").Dokun("Merkez").Dokun("SİL").Cevapla(true);

@@ -66,7 +66,7 @@ namespace MaasHesaplama.Forms.Anket
 
         private async void SonrakiSoru(object sender, EventArgs e)
         {
-            if (anketToplamSoruSayisi == soruSira)
+            if (anketToplamSoruSayisi == soruSira + 1)
             {
                 (sender as Button).Text = "Anketi Tamamla";
             }

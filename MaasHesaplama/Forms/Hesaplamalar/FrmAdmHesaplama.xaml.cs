@@ -63,7 +63,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             Methods.admHesapOncesi.BakimTazmt = Methods.admHesapOncesi.BakTazGun * Methods.admHesapOncesi.Yevmiye * 0.14m;
 
-            Methods.admHesapOncesi.Vardiya += Methods.admHesapOncesi.Vardiyali2 * Methods.admHesapOncesi.Yevmiye * 0.25m;
+            Methods.admHesapOncesi.Vardiya = Methods.admHesapOncesi.Vardiyali2 * Methods.admHesapOncesi.Yevmiye * 0.25m;
             Methods.admHesapOncesi.Vardiya += Methods.admHesapOncesi.Vardiyali3 * Methods.admHesapOncesi.Yevmiye * 0.32m;
 
             decimal sosyalYrdAdm2011 = Methods.ayar.admoSosyalyardim;

@@ -44,7 +44,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             Methods.admHesapSonrasi.NormalCls = Methods.admHesapSonrasi.Yevmiye * Methods.admHesapSonrasi.CalismaGun + Methods.admHesapSonrasi.Yevmiye *Methods.admHesapSonrasi.RaporGun +Methods.admHesapSonrasi.Yevmiye * Methods.admHesapSonrasi.YillikIzinGun;
             Methods.admHesapSonrasi.BakimTazmt = (Methods.admHesapSonrasi.BakTazGun *Methods.admHesapSonrasi.Yevmiye *Methods.ayar.admsBktz);
-            Methods.admHesapSonrasi.Vardiya += (Methods.admHesapSonrasi.Vardiyali2 * Methods.admHesapSonrasi.Yevmiye * Methods.ayar.admsVrd2);
+            Methods.admHesapSonrasi.Vardiya = (Methods.admHesapSonrasi.Vardiyali2 * Methods.admHesapSonrasi.Yevmiye * Methods.ayar.admsVrd2);
             Methods.admHesapSonrasi.Vardiya += (Methods.admHesapSonrasi.Vardiyali3 * Methods.admHesapSonrasi.Yevmiye * Methods.ayar.admsVrd3);
 
             decimal sosyalYrd = Methods.ayar.admsSosyalyardim;

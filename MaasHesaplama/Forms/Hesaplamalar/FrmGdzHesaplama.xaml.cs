@@ -70,7 +70,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
 
             #region Vardiya
 
-            Methods.gdzHesap.Vardiya += Methods.gdzHesap.Vardiyali2 * Methods.gdzHesap.Yevmiye *
+            Methods.gdzHesap.Vardiya = Methods.gdzHesap.Vardiyali2 * Methods.gdzHesap.Yevmiye *
                                         Methods.ayar.gdzVardiya2;
             Methods.gdzHesap.Vardiya += Methods.gdzHesap.Vardiyali3 * Methods.gdzHesap.Yevmiye *
                                         Methods.ayar.gdzVardiya3;

@@ -114,6 +114,7 @@ namespace MaasHesaplama.Forms.Hesaplamalar
                     Methods.hesap.IsGuclugu = (((Methods.hesap.CalismaGun + Methods.hesap.YillikIzin) * Methods.hesap.Yevmiye * Methods.hesap.IsGucOrani)) / 100;
                 }
                 Methods.hesap.HizmetYili = Methods.hesap.HizmetYiliG * Methods.ayar.evralixHzt;
+                Methods.hesap.AraziTzmt = 0;
                 if (Methods.hesap.AraziTazmt != 0)
                 {
                     Methods.hesap.AraziTzmt += Methods.hesap.AraziTazmt * Methods.ayar.evralixArzt;

@@ -79,6 +79,8 @@ namespace MaasHesaplama.Forms.Puantaj
                 {
                     Tarih = DateTime.Now
                 };
+                guncelle = false;
+                BtnSil.IsVisible = false;
             }
             else
             {
